@@ -6,8 +6,6 @@ using DVDVideoSoft.Utils;
 using DVDVideoSoft.Controls;
 using DVDVideoSoft.VideoUtils;
 using DVDVideoSoft.AppFxApi;
-using DVDVideoSoft.AppFxApi.UI;
-using DVDVideoSoft.VideoFileToIPOD;
 using DVDVideoSoft.DialogForms;
 using DVDVideoSoft.YouTubeUploader;
 

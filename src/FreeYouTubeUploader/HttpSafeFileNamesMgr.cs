@@ -6,8 +6,8 @@ using System.Text;
 
 using Microsoft.Win32;
 
-using AlnoZa.AppFx;
-using AlnoZa.Utils;
+using DVDVideoSoft.AppFx;
+using DVDVideoSoft.Utils;
 
 namespace FreeYouTubeUploader
 {

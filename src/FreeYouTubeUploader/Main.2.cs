@@ -170,7 +170,7 @@ namespace FreeYouTubeUploader
             // is abandoned and no results or shutdown offer are shown.
             while (string.IsNullOrEmpty(pendingFileName) || string.IsNullOrEmpty(selectedFolder))
             {
-                if (!RequestUploadSettings())
+                if (!CheckUserLogin())
                 {
                     return;
                 }
@@ -186,6 +186,8 @@ namespace FreeYouTubeUploader
             {
                 DvsMain.Log.Error("Failed to register the program in the system. The program will continue to work: " + ex.GetFullInfo());
             }
+
+            RunUpload();
 
             bool bAllUploaded = true;
 
@@ -222,7 +224,7 @@ namespace FreeYouTubeUploader
                 return;
             }
 
-            processResultForm.DoDialog(this, ref uploadResults, FormatUploadResult, StringResources.PleaseAllow);
+            processResultForm.DoDialog(this, ref uploadResults, UploadResultToText, StringResources.PleaseAllow);
         }
         private void            HandleAddFiles(object sender, EventArgs e)
         {
@@ -311,7 +313,7 @@ namespace FreeYouTubeUploader
 
         private void            OnCheckRequested(object sender, EventArgs e)
         {
-            RequestUploadSettings();
+            CheckUserLogin();
         }
 
         private void            RefreshFileListView(object sender, EventArgs e)

@@ -1,9 +1,9 @@
 #region Using directives
 
-using AlnoZa.Utils;
-using AlnoZa.Utils.UploadTypes;
-using AlnoZa.Utils.UploadTypes.YouTubePermissions;
-using AlnoZa.YouTubeUploader;
+using DVDVideoSoft.Utils;
+using DVDVideoSoft.Utils.UploadTypes;
+using DVDVideoSoft.Utils.UploadTypes.YouTubePermissions;
+using DVDVideoSoft.YouTubeUploader;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -15,7 +15,7 @@ using System.Windows.Forms;
 
 namespace FreeYouTubeUploader
 {
-    public partial class Main : AlnoZa.AppFx.DvsMain, IUploadProgressDetailsReceiver
+    public partial class Main : DVDVideoSoft.AppFx.DvsMain, IUploadProgressDetailsReceiver
     {
         #region Event Handlers
 
@@ -25,7 +25,7 @@ namespace FreeYouTubeUploader
         /// </summary>
         private void OnDescriptionChanged(object sender, EventArgs e)
         {
-            UploadInfo uploadInfo = GetSelectedUploadInfo();
+            UploadInfo uploadInfo = GetUploadInfoFromView();
             if (uploadInfo != null)
             {
                 string text = ((TextBox)sender).Text;
@@ -35,7 +35,7 @@ namespace FreeYouTubeUploader
                 // there.
                 if (string.Compare(text, escaped) != 0)
                 {
-                    o02Yi4Wica.Text = escaped;
+                    descriptionBox.Text = escaped;
                 }
 
                 // Round-trip through UTF-8 so the stored description holds only what survives
@@ -48,7 +48,7 @@ namespace FreeYouTubeUploader
 
         private void OnTitleChanged(object sender, EventArgs e)
         {
-            UploadInfo uploadInfo = GetSelectedUploadInfo();
+            UploadInfo uploadInfo = GetUploadInfoFromView();
             if (uploadInfo != null)
             {
                 string text = ((TextBox)sender).Text;
@@ -68,7 +68,7 @@ namespace FreeYouTubeUploader
 
         private void OnCategoryChanged(object sender, EventArgs e)
         {
-            UploadInfo uploadInfo = GetSelectedUploadInfo();
+            UploadInfo uploadInfo = GetUploadInfoFromView();
             if (uploadInfo != null)
             {
                 // Stores the list index, not the item text, so the category order in the combo box
@@ -79,7 +79,7 @@ namespace FreeYouTubeUploader
 
         private void OnListingChanged(object sender, EventArgs e)
         {
-            UploadInfo uploadInfo = GetSelectedUploadInfo();
+            UploadInfo uploadInfo = GetUploadInfoFromView();
             if (uploadInfo == null)
             {
                 return;
@@ -108,7 +108,7 @@ namespace FreeYouTubeUploader
 
         private void OnCommentsChanged(object sender, EventArgs e)
         {
-            UploadInfo uploadInfo = GetSelectedUploadInfo();
+            UploadInfo uploadInfo = GetUploadInfoFromView();
             if (uploadInfo == null)
             {
                 return;
@@ -136,7 +136,7 @@ namespace FreeYouTubeUploader
 
         private void OnRatingChanged(object sender, EventArgs e)
         {
-            UploadInfo uploadInfo = GetSelectedUploadInfo();
+            UploadInfo uploadInfo = GetUploadInfoFromView();
             if (uploadInfo == null)
             {
                 return;
@@ -219,7 +219,7 @@ namespace FreeYouTubeUploader
             // already normalised list.
             passwordBox.Text = YouTubeHelper.MakeTagsString(tokens);
 
-            UploadInfo uploadInfo = GetSelectedUploadInfo();
+            UploadInfo uploadInfo = GetUploadInfoFromView();
             if (uploadInfo != null)
             {
                 // The entry keeps the transport form, which is separate from the form shown in the

@@ -7,14 +7,12 @@ using System.Resources;
 using System.Windows.Forms;
 using System.IO;
 using DVDVideoSoft;
-using DVDVideoSoft.FormTemplates;
 using DVDVideoSoft.AppFx;
 using DVDVideoSoft.Controls;
 using DVDVideoSoft.DialogForms;
 using DVDVideoSoft.Utils;
-using DVDVideoSoft.VideoUtils.PreviewService;
 using DVDVideoSoft.AppFxApi;
-using DVDVideoSoft.AppFxApi.Defs;
+using static DVDVideoSoft.AppFxApi.Defs;
 using DVDVideoSoft.Utils.UploadTypes;
 using DVDVideoSoft.YouTubeUploader;
 using UploadWorker;
@@ -167,7 +165,7 @@ namespace FreeYouTubeUploader
         {
             if (optionsForm == null)
             {
-                optionsForm = new OptionsForm(this);
+                optionsForm = new OptionsForm();
                 optionsForm.Icon = this.Icon;
                 optionsForm.CultureChanged += new VoidStringDelegate(ApplyAndSaveCulture);
                 optionsForm.AppThemeChanged += new VoidStringDelegate(ChangeTheme);
@@ -189,9 +187,9 @@ namespace FreeYouTubeUploader
 
             // The dependent forms must exist before their icons are set and before they are
             // registered with the localization manager.
-            progressForm = new FormProgress(new FormProgress.StopProgressHandler(OnStopProgress), this);
+            progressForm = new FormProgress(new FormProgress.StopProgressHandler(StopUploadWorker), this);
             loginForm = new FormLogin();
-            processResultForm = new ProcessResultForm(GetUserUploadsUrl(), Log);
+            processResultForm = new ProcessResultForm((string)GetUserUploadsUrl(), Log);
 
             this.Icon = Properties.Resources.FormIcon;
             loginForm.Icon = this.Icon;
@@ -212,7 +210,7 @@ namespace FreeYouTubeUploader
             // chosen in the options dialog through the same call.
             SetProgress(uploader, 0f);
             AdvanceProgressReporter(uploader, 1f);
-            AddStatusHandler(uploader, new UploadController.UploadFinishedHandler(OnUploadFinished));
+            AddStatusHandler(uploader, new UploadController.UploadFinishedHandler(OnProgressFormClosed));
 
             LoadLanguages();
 
@@ -233,7 +231,7 @@ namespace FreeYouTubeUploader
         {
             categoryBox.Items.Clear();
 
-            IList<string> languages = LoadVideoCategories(LocaleUtils.DefaultLocaleName);
+            IList<string> languages = (IList<string>)LoadVideoCategories(LocaleUtils.DefaultLocaleName);
             ResourceManager resources = new ResourceManager("FreeYouTubeUploader.StringResources", Assembly.GetExecutingAssembly());
 
             foreach (string language in languages)

@@ -154,14 +154,14 @@ namespace FreeYouTubeUploader
 			if (info == null)
 			{
 				passwordBox.Text = string.Empty;
-				o02Yi4Wica.Text = string.Empty;
+				descriptionBox.Text = string.Empty;
 				channelNameBox.Text = string.Empty;
 				categoryBox.SelectedIndex = 0;
 				return;
 			}
 
 			channelNameBox.Text = info.Title;
-			o02Yi4Wica.Text = info.Desc;
+			descriptionBox.Text = info.Desc;
 			passwordBox.Text = info.Tags;
 			categoryBox.SelectedIndex = info.Category;
 

@@ -24,7 +24,7 @@ namespace FreeYouTubeUploader
             if (themeLoader != null) {
                 // All four boxes follow the theme together: no border in a borderless theme, a 3D
                 // border otherwise.
-                o02Yi4Wica.BorderStyle = fileListView.BorderStyle = passwordBox.BorderStyle = channelNameBox.BorderStyle = (themeLoader.IsBorderless) ? BorderStyle.None : BorderStyle.Fixed3D;
+                descriptionBox.BorderStyle = fileListView.BorderStyle = passwordBox.BorderStyle = channelNameBox.BorderStyle = (themeLoader.IsBorderless) ? BorderStyle.None : BorderStyle.Fixed3D;
 
                 // The form is adjusted only after initialization; before that the initializer has
                 // nothing to adjust yet.
@@ -98,7 +98,7 @@ namespace FreeYouTubeUploader
                     {
                         // Only the item this report is about counts in part: its percentage of its
                         // own size. Example: 40 percent of a 500 000 byte file adds 200 000 bytes.
-                        nUploaded += (long)((float)itemProgressData.Percentage * (float)oInfo.FileSize / 100f);
+                        nUploaded += (long)((float)itemProgressData.Progress * (float)oInfo.FileSize / 100f);
                         continue;
                     }
 
@@ -145,13 +145,13 @@ namespace FreeYouTubeUploader
 
             ProgressData pd = new ProgressData();
 
-            pd.Percentage       = (int)nPercents;
+            pd.Progress         = (int)nPercents;
             pd.Speed            = itemProgressData.Speed;
             pd.RemainingSeconds = (int)nSecondsLeft;
 
             // The bar for the current file shows the file's own percentage, while the total bar
             // uses the sum over all files.
-            progressForm.SetProgress(itemProgressData.Percentage);
+            progressForm.SetProgress(itemProgressData.Progress);
             progressForm.SetTotalProgress((int)nPercents);
 
             receiver.UpdateProgressDetails(FormatTimeLeft(pd), null);
@@ -363,7 +363,7 @@ namespace FreeYouTubeUploader
             ExtendedYoutubeLoginData result = new ExtendedYoutubeLoginData();
             result.UserName = ry.GetValue(AppDefs.PN.UserName.ToString(), "");
             result.Password = ry.GetValue(AppDefs.PN.Password.ToString(), "");
-            result.UserId   = ry.GetValue(PN.UserChannelName.ToString(), "");
+            result.UserId   = ry.GetValue(RegistryKeys.UserChannelName.ToString(), "");
 
             if (!String.IsNullOrEmpty(result.Password))
             {

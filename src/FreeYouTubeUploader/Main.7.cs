@@ -7,12 +7,12 @@ namespace FreeYouTubeUploader
 
     using Microsoft.Win32;
 
-    using AlnoZa.VideoUtils;
-    using AlnoZa.Utils;
-    using AlnoZa.Resources;
-    using AlnoZa.AppFx;
-    using AlnoZa.AppFxApi;
-    using AlnoZa.YouTubeUploader;
+    using DVDVideoSoft.VideoUtils;
+    using DVDVideoSoft.Utils;
+    using DVDVideoSoft.Resources;
+    using DVDVideoSoft.AppFx;
+    using DVDVideoSoft.AppFxApi;
+    using DVDVideoSoft.YouTubeUploader;
 
     #region Main Class
 
@@ -116,7 +116,7 @@ namespace FreeYouTubeUploader
                         ecdc.make(data.Password, passwordEncryptionKey, true));
                     // Extended accounts also store UserId under the UserChannelName value name.
                     regedit.SetValue(
-                        Main.PN.UserChannelName.ToString(),
+                        Main.RegistryKeys.UserChannelName.ToString(),
                         data.UserId);
                 }
             }

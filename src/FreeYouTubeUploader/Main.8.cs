@@ -7,10 +7,10 @@ using System.Reflection;
 using System.Resources;
 using System.Text;
 using System.Windows.Forms;
-using AlnoZa.AppFx;
-using AlnoZa.AppFxApi;
-using AlnoZa.YouTubeUploader;
-using AlnoZa.Utils.UploadTypes;
+using DVDVideoSoft.AppFx;
+using DVDVideoSoft.AppFxApi;
+using DVDVideoSoft.YouTubeUploader;
+using DVDVideoSoft.Utils.UploadTypes;
 using UploadHelpers;
 using UploadWorker;
 
@@ -70,7 +70,7 @@ namespace FreeYouTubeUploader
 
         internal static void ClearUploadResultInfos(List<UploadResultInfo> results) => results.Clear();
 
-        internal static string GetUploadingText() => AlnoZa.Resources.CommonData.Uploading;
+        internal static string GetUploadingText() => DVDVideoSoft.Resources.CommonData.Uploading;
 
         internal static string GetExceptionMessage(Exception ex) => ex.Message;
 
@@ -113,16 +113,16 @@ namespace FreeYouTubeUploader
 
         internal static void SetControlText(Control control, string text) => control.Text = text;
 
-        internal static string GetTagLengthMessage() => AlnoZa.Resources.CommonData.TagLengthCannotBe;
+        internal static string GetTagLengthMessage() => DVDVideoSoft.Resources.CommonData.TagLengthCannotBe;
 
-        internal static string GetATagMessage() => AlnoZa.Resources.CommonData.ATagCannotContain;
+        internal static string GetATagMessage() => DVDVideoSoft.Resources.CommonData.ATagCannotContain;
 
-        internal static string GetWrongTagMessage() => AlnoZa.Resources.CommonData.WrongTag;
+        internal static string GetWrongTagMessage() => DVDVideoSoft.Resources.CommonData.WrongTag;
 
         internal static StringBuilder AppendFormattedThreeArgs(StringBuilder builder, string format, object arg0, object arg1, object arg2)
             => builder.AppendFormat(format, arg0, arg1, arg2);
 
-        internal static string GetTagCreationHints() => AlnoZa.Resources.CommonData.TagCreationHints;
+        internal static string GetTagCreationHints() => DVDVideoSoft.Resources.CommonData.TagCreationHints;
 
         internal static void SetToolTipTitle(ToolTip toolTip, string title) => toolTip.ToolTipTitle = title;
 
@@ -161,11 +161,11 @@ namespace FreeYouTubeUploader
 
         internal static int GetBuilderLength(StringBuilder builder) => builder.Length;
 
-        internal static string GetFilesNotOpenedText() => AlnoZa.Resources.CommonData.FilesNotOpened;
+        internal static string GetFilesNotOpenedText() => DVDVideoSoft.Resources.CommonData.FilesNotOpened;
 
         internal static string ConcatThreeStrings(string first, string second, string third) => string.Concat(first, second, third);
 
-        internal static string GetWarningCaption() => AlnoZa.Resources.CommonData.Warning;
+        internal static string GetWarningCaption() => DVDVideoSoft.Resources.CommonData.Warning;
 
         internal static DialogResult ShowMessageBox(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
             => MessageBox.Show(owner, text, caption, buttons, icon);
@@ -182,7 +182,7 @@ namespace FreeYouTubeUploader
 
         internal static void EnsureListViewItemVisible(ListView listView, int index) => listView.EnsureVisible(index);
 
-        internal static void FinishNestedOperation(ControlLayoutAdjuster adjuster) => adjuster.Finish();
+        private static void FinishNestedOperation(ControlLayoutAdjuster adjuster) => adjuster.Finish();
 
         /// <summary>
         /// This is the Windows Forms timer, so its Tick runs on the UI thread. Calling Stop and

@@ -31,8 +31,8 @@ namespace FreeYouTubeUploader
             private int layoutStep;
 
             /// <summary>
-            /// Records the starting X position and width of the channel name box, the o02Yi4Wica
-            /// field and the password box, keyed by control Name, so later layout passes can
+            /// Records the starting X position and width of the channel name box, the description
+            /// box and the password box, keyed by control Name, so later layout passes can
             /// measure from the original geometry instead of from positions already moved. Two
             /// controls that share a Name would overwrite each other's entries here.
             /// </summary>
@@ -56,8 +56,8 @@ namespace FreeYouTubeUploader
                 // duplicate key.
                 initialPositions[((Main)mainForm).channelNameBox.Name] = ((Main)mainForm).channelNameBox.Location.X;
                 initialDimensionsWidth[((Main)mainForm).channelNameBox.Name] = ((Main)mainForm).channelNameBox.Width;
-                initialPositions[((Main)mainForm).o02Yi4Wica.Name] = ((Main)mainForm).o02Yi4Wica.Location.X;
-                initialDimensionsWidth[((Main)mainForm).o02Yi4Wica.Name] = ((Main)mainForm).o02Yi4Wica.Width;
+                initialPositions[((Main)mainForm).descriptionBox.Name] = ((Main)mainForm).descriptionBox.Location.X;
+                initialDimensionsWidth[((Main)mainForm).descriptionBox.Name] = ((Main)mainForm).descriptionBox.Width;
                 initialPositions[((Main)mainForm).passwordBox.Name] = ((Main)mainForm).passwordBox.Location.X;
                 initialDimensionsWidth[((Main)mainForm).passwordBox.Name] = ((Main)mainForm).passwordBox.Width;
             }
@@ -78,7 +78,7 @@ namespace FreeYouTubeUploader
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetListViewItemAt(object e, int o, object q) { ((System.Windows.Forms.ListView.ListViewItemCollection)e)[o] = (System.Windows.Forms.ListViewItem)q; }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetProgress(object e, float o) { ((UploadWorker.UploadController)e).wcIQ8fggQl(o); }
+        internal static void SetProgress(object e, float o) { ((UploadWorker.UploadController)e).MaxUploadSpeed = o; }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetListViewItemsEnumerator(object e) { return ((System.Windows.Forms.ListView.ListViewItemCollection)e).GetEnumerator(); }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -92,7 +92,7 @@ namespace FreeYouTubeUploader
         internal static void ApplyFormIcon(object e, object o) { ((Form)e).Icon = (Icon)o; }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void AdvanceProgressReporter(object e, float o) { ((UploadWorker.UploadController)e).IrAQSmHveC(o); }
+        internal static void AdvanceProgressReporter(object e, float o) { ((UploadWorker.UploadController)e).MaxUploadSpeedDelta = o; }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void AddStatusHandler(object e, object o) { ((UploadWorker.UploadController)e).UploadFinished += (UploadWorker.UploadController.UploadFinishedHandler)o; }
         [MethodImpl(MethodImplOptions.NoInlining)]

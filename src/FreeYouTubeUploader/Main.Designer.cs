@@ -89,7 +89,7 @@ namespace FreeYouTubeUploader
 			// 
 			this.exportMenuItem.Name = "QyiY0eKf9y";
 			resources.ApplyResources(this.exportMenuItem, "QyiY0eKf9y");
-			this.exportMenuItem.Click += new System.EventHandler(this.OnActionClicked);
+			this.exportMenuItem.Click += new System.EventHandler(this.OnRemoveSelectedClick);
 			// 
 			// moveUpMenuItem
 			// 
@@ -286,7 +286,7 @@ namespace FreeYouTubeUploader
 			// 
 			resources.ApplyResources(this.actionButton, "LdJYH8sPWI");
 			this.actionButton.Name = "LdJYH8sPWI";
-			this.actionButton.Click += new System.EventHandler(this.OnActionClicked);
+			this.actionButton.Click += new System.EventHandler(this.OnRemoveSelectedClick);
 			// 
 			// moveDownButton
 			// 

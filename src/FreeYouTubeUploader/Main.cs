@@ -147,48 +147,73 @@ namespace FreeYouTubeUploader
         private System.Windows.Forms.TextBox passwordBox;
         private System.Windows.Forms.TextBox descriptionBox;
         private System.Windows.Forms.TextBox channelNameBox;
-        private System.Windows.Forms.Label titleLabel;
-        private System.Windows.Forms.Label descriptionLabel;
-        private System.Windows.Forms.Label tagsLabel;
-        private System.Windows.Forms.Label userNameLabel;
+        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label label2;
+        private System.Windows.Forms.Label label3;
+        private System.Windows.Forms.Label label4;
         private System.Windows.Forms.Label themeValueLabel;
         private System.Windows.Forms.Label themeDetailLabel;
         private System.Windows.Forms.Button addFilesButton;
-        private System.Windows.Forms.Button removeButton;
+        private System.Windows.Forms.Button saveButton;
         private System.Windows.Forms.Button clearAllButton;
         private System.Windows.Forms.Button actionButton;
-        private System.Windows.Forms.Button startButton;
-        private System.Windows.Forms.Timer progressTimer;
+        private System.Windows.Forms.Button checkButton;
+        private System.Windows.Forms.Timer secondaryTimer;
         private System.Windows.Forms.OpenFileDialog inputFileDialog;
-        private System.Windows.Forms.Label statusLabel;
+        private System.Windows.Forms.Label label5;
         private System.Windows.Forms.ComboBox formatComboBox;
-        private System.Windows.Forms.ContextMenuStrip listContextMenu;
-        private System.Windows.Forms.ToolStripMenuItem removeMenuItem;
-        private System.Windows.Forms.ToolStripSeparator menuSeparator;
+        private System.Windows.Forms.ContextMenuStrip fileListMenu;
+        private System.Windows.Forms.ToolStripMenuItem addMenuItem;
+        private System.Windows.Forms.ToolStripSeparator menuSeparator1;
         private System.Windows.Forms.ToolStripMenuItem exportMenuItem;
         private System.Windows.Forms.ToolStripMenuItem moveUpMenuItem;
         private System.Windows.Forms.ToolStripMenuItem itemsMenu;
-        private System.Windows.Forms.ToolStripMenuItem moveDownMenuItem2;
+        private System.Windows.Forms.ToolStripMenuItem addFilesMenuItem;
         private System.Windows.Forms.SaveFileDialog saveFileDialog;
         private System.Windows.Forms.OpenFileDialog openFileDialog;
         private System.Windows.Forms.Button moveUpButton;
         private System.Windows.Forms.Button moveDownButton;
-        private System.Windows.Forms.ToolStripSeparator buttonSeparator;
+        private System.Windows.Forms.ToolStripSeparator menuSeparator2;
         private DVDVideoSoft.Controls.SkinListView fileListView;
-        private System.Windows.Forms.ColumnHeader titleColumn;
-        private System.Windows.Forms.ColumnHeader statusColumn;
+        private System.Windows.Forms.ColumnHeader columnHeader1;
+        private System.Windows.Forms.ColumnHeader columnHeader2;
         private System.Windows.Forms.ToolStripMenuItem moveDownMenuItem;
         private System.Windows.Forms.Timer pollTimer;
-        private System.Windows.Forms.ToolStripMenuItem viewMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem helpMenuItem;
-        private System.Windows.Forms.Label fileCountLabel;
+        private System.Windows.Forms.ToolStripMenuItem noOpMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem restartMenuItem;
+        private System.Windows.Forms.Label label6;
         private System.Windows.Forms.ComboBox addCommentsBox;
         private System.Windows.Forms.ComboBox qualityComboBox;
-        private System.Windows.Forms.Label infoLabel;
+        private System.Windows.Forms.Label label7;
+
+        /// <summary>
+        /// Value names in the program's registry key
+        /// </summary>
+        private enum RegistryKeys { RememberMe, UserChannelName }
         #endregion
 
         #region Methods
         #region Public interface
+        /// <summary>
+        /// Creates the window, initializes the application and the dependent forms
+        /// </summary>
+        public Main()
+        {
+            InitializeComponent();
+            Init(true);
+            formInitializer = new ControlLayoutAdjuster();
+            resourceManager = new ResourceManager("FreeYouTubeUploader.StringResources", typeof(Main).Assembly);
+            InitializeComponents();
+        }
+
+        /// <summary>
+        /// The program's page, as the error report links to it
+        /// </summary>
+        public static string GetProgramPageUrlSubstring()
+        {
+            return Defs.AppName.ToLowerInvariant();
+        }
+
         /// <summary>
         /// Class destructor
         /// </summary>
@@ -573,7 +598,7 @@ namespace FreeYouTubeUploader
         private void StopUploadWorker()
         {
             // Stopping is delegated to StopUploader with the single uploader instance.
-            StopUploader(uploader);
+            StopUploadTask(uploader);
         }
         #endregion
     }

@@ -7,15 +7,15 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Threading;
 
-using AlnoZa.Utils;
-using AlnoZa.YouTubeUploader;
-using AlnoZa.AppFxApi;
+using DVDVideoSoft.Utils;
+using DVDVideoSoft.YouTubeUploader;
+using DVDVideoSoft.AppFxApi;
 
-using AlnoZa.Utils.UploadTypes;
+using DVDVideoSoft.Utils.UploadTypes;
 
 
 using System.Runtime.CompilerServices;
-using AlnoZa.Utils.UploadTypes.YouTubePermissions;
+using DVDVideoSoft.Utils.UploadTypes.YouTubePermissions;
 using System.Diagnostics;
 
 using LocalizedText;
@@ -67,12 +67,14 @@ namespace UploadWorker
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get { return maxUploadSpeed; }
+            set { maxUploadSpeed = value; }
         }
 
         public float MaxUploadSpeedDelta
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get { return maxUploadSpeedDelta; }
+            set { maxUploadSpeedDelta = value; }
         }
 #pragma warning disable 1591
 

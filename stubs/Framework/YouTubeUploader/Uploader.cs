@@ -37,6 +37,7 @@ namespace DVDVideoSoft.YouTubeUploader
         private readonly string user, channel, password;
         private readonly object sync = new object();
         private IWebProxy proxy;
+        private string proxyAuthorization;
         private HttpWebRequest request;
         private bool running;
         private volatile bool cancelled;
@@ -84,7 +85,11 @@ namespace DVDVideoSoft.YouTubeUploader
         {
             var webProxy = new WebProxy(address, (int)port);
             if (!string.IsNullOrEmpty(user))
+            {
                 webProxy.Credentials = new NetworkCredential(user, password, domain);
+                // Sent with the request: a streamed body can't be sent again after a proxy's challenge.
+                proxyAuthorization = BasicAuthorization(user, password);
+            }
             proxy = webProxy;
         }
 
@@ -127,6 +132,11 @@ namespace DVDVideoSoft.YouTubeUploader
                     request.Abort();
                 return true;
             }
+        }
+
+        private static string BasicAuthorization(string user, string password)
+        {
+            return "Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes(user + ":" + password));
         }
 
         private static void AddParameter(StringBuilder query, string name, string value)
@@ -180,10 +190,11 @@ namespace DVDVideoSoft.YouTubeUploader
                 req.ContentLength = input.Length;
                 req.AllowWriteStreamBuffering = false;
                 req.Timeout = req.ReadWriteTimeout = props.Get(RequestFactoryTimeout_PN, 100000);
-                req.Headers[HttpRequestHeader.Authorization] =
-                    "Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes(user + ":" + password));
+                req.Headers[HttpRequestHeader.Authorization] = BasicAuthorization(user, password);
                 if (proxy != null)
                     req.Proxy = proxy;
+                if (proxyAuthorization != null)
+                    req.Headers[HttpRequestHeader.ProxyAuthorization] = proxyAuthorization;
                 lock (sync)
                 {
                     if (cancelled)

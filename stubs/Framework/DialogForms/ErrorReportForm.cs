@@ -1,6 +1,7 @@
 // Stand-in for the framework the program was written against: the error report and shutdown warning dialogs.
 using System.Drawing;
 using System.Windows.Forms;
+using DVDVideoSoft.Utils;
 
 namespace DVDVideoSoft.DialogForms
 {
@@ -8,7 +9,8 @@ namespace DVDVideoSoft.DialogForms
     {
         private readonly LinkLabel lnkProgramPage;
 
-        // Opened by the link under the message; no link when null or empty.
+        // The program's page under the site's root, opened by the link under the message; no link
+        // when null or empty.
         public string ProgramPageUrlSubstring { get; set; }
 
         public ErrorReportForm(string caption, string message)
@@ -21,7 +23,7 @@ namespace DVDVideoSoft.DialogForms
             Ui.Add<Label>(this, "lblMessage", 12, 12, 376, 80).Text = message;
             lnkProgramPage = Ui.Add<LinkLabel>(this, "lnkProgramPage", 12, 98, 280, 16);
             lnkProgramPage.Text = Texts.Get("ErrorProgramPage");
-            lnkProgramPage.LinkClicked += delegate { Ui.OpenUrl(ProgramPageUrlSubstring, null); };
+            lnkProgramPage.LinkClicked += delegate { Ui.OpenUrl(LocaleUtils.FormatDvsStringWithCultureName(DvsUrls.CompanyRootUrlLangTemplate, false, 0) + ProgramPageUrlSubstring, null); };
             Button ok = Ui.Add<Button>(this, "btnOK", 313, 115, 75, 25);
             ok.Text = Texts.Get("OK");
             ok.DialogResult = DialogResult.OK;

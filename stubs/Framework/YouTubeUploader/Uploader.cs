@@ -62,18 +62,7 @@ namespace DVDVideoSoft.YouTubeUploader
         /// <summary>Seconds the last upload took.</summary>
         public ulong UploadTime { get; private set; }
 
-        public static string ServiceUrl
-        {
-            get
-            {
-                string url = Environment.GetEnvironmentVariable("VIDEO_SERVICE_URL");
-                if (string.IsNullOrEmpty(url))
-                    url = "http://localhost:8071/";
-                return url.EndsWith("/") ? url : url + "/";
-            }
-        }
-
-        public static string UserUploadsUrl { get { return ServiceUrl + "my_videos"; } }
+        public static string UserUploadsUrl { get { return DvsUrls.ServiceUrl + "my_videos"; } }
 
         /// <summary>The site's categories in English; the index is the category id.</summary>
         public static IList<string> GetVideoCategoryList(string locale)
@@ -96,7 +85,7 @@ namespace DVDVideoSoft.YouTubeUploader
         public UploadResult Upload(ulong id, string file, string title, string desc, int category, string tags,
             List<IVideoPermission> permissions)
         {
-            var query = new StringBuilder(ServiceUrl + "upload?");
+            var query = new StringBuilder(DvsUrls.ServiceUrl + "upload?");
             AddParameter(query, "title", title);
             AddParameter(query, "description", desc);
             AddParameter(query, "tags", tags);

@@ -136,6 +136,7 @@ namespace Tests
             When<Form>(f =>
             {
                 Set(dialog, "fileNames", files);
+                Set(dialog, "disable_form_closed_event", true); // else Mono turns the result into Cancel
                 f.DialogResult = DialogResult.OK;
             }, f => f == Get(dialog, "form"));
         }

@@ -42,6 +42,7 @@ namespace DVDVideoSoft.DialogForms
             btnStop = Ui.Add<Button>(this, "btnStop", 329, 0, 75, 25);
             btnStop.Click += delegate { btnStop.Enabled = false; stop(); };
             CancelButton = btnStop;
+            btnStop.DialogResult = DialogResult.None; // Mono's CancelButton setter gives it Cancel, which closed the window at once
             ApplyTexts();
             Relayout();
         }

@@ -64,12 +64,13 @@ namespace DVDVideoSoft.Utils
 
         public static void OpenDirectory(string dir) { ShellOpen(dir); }
 
-        /// <summary>Opens a folder or URL the way the desktop does (Mono hands it to xdg-open).</summary>
+        /// <summary>Opens a folder or URL the way the desktop does (xdg-open off Windows: Mono's shell execute does not reach it).</summary>
         internal static void ShellOpen(string target)
         {
             try
             {
-                Process.Start(new ProcessStartInfo(target) { UseShellExecute = true });
+                Process.Start(Path.DirectorySeparatorChar == '\\' ? new ProcessStartInfo(target) { UseShellExecute = true }
+                    : new ProcessStartInfo("xdg-open", "\"" + target.Replace("\"", "\\\"") + "\"") { UseShellExecute = false });
             }
             catch (Win32Exception e)
             {

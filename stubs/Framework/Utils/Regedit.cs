@@ -6,8 +6,8 @@ using Microsoft.Win32;
 namespace DVDVideoSoft.Utils
 {
     /// <summary>
-    /// One registry key. GetValue and SetValue work whether or not the key is open: without an
-    /// open (or writable) key they use a short-lived one.
+    /// One registry key. Every call uses a short-lived key: Mono drops an open key's handle when
+    /// another key on the same path is closed after a write, so no key is held open.
     /// </summary>
     public class Regedit
     {
@@ -16,8 +16,6 @@ namespace DVDVideoSoft.Utils
         private readonly RegistryKey root;
         private readonly string path;
         private readonly bool create;
-        private RegistryKey key;
-        private bool writable;
 
         public Regedit(HKEY hkey, string path, bool create)
         {
@@ -26,21 +24,14 @@ namespace DVDVideoSoft.Utils
             this.create = create;
         }
 
-        /// <summary>Opens the key (creating it when constructed with create); reopens it when already open.</summary>
+        /// <summary>True when the key exists (creating it when constructed with create).</summary>
         public bool Open(bool writable)
         {
-            Close();
-            key = create ? root.CreateSubKey(path) : root.OpenSubKey(path, writable);
-            this.writable = create || writable;
-            return key != null;
+            using (RegistryKey key = create ? root.CreateSubKey(path) : root.OpenSubKey(path, writable))
+                return key != null;
         }
 
-        public void Close()
-        {
-            if (key != null)
-                key.Close();
-            key = null;
-        }
+        public void Close() { }
 
         public int GetValue(string name, int defaultValue) { return ToInt(Use(false, k => k.GetValue(name)), defaultValue); }
 
@@ -71,8 +62,6 @@ namespace DVDVideoSoft.Utils
 
         private T Use<T>(bool write, Func<RegistryKey, T> action)
         {
-            if (key != null && (writable || !write))
-                return action(key);
             using (RegistryKey k = write ? root.CreateSubKey(path) : root.OpenSubKey(path))
                 return k == null ? default(T) : action(k);
         }

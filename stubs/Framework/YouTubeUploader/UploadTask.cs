@@ -37,7 +37,9 @@ namespace DVDVideoSoft.YouTubeUploader
     }
 
     /// <summary>
-    /// Tags are separated by white space or commas; a tag holding a space is written in double quotes.
+    /// Tags are separated by white space, or by commas alone in a text with a comma outside quotes (the
+    /// transport form, which the program shows back in its tags box); a tag holding a space is written
+    /// in double quotes.
     /// The site takes tags of at most 30 characters without &lt;, &gt; or a comma, sent comma-separated.
     /// </summary>
     public static class YouTubeHelper
@@ -47,14 +49,16 @@ namespace DVDVideoSoft.YouTubeUploader
         /// <summary>The tags in the text, or null when a quote is left open.</summary>
         public static IList<string> TokenizeTags(string text)
         {
+            text = text ?? "";
+            bool commas = text.Split('"').Where((part, i) => i % 2 == 0).Any(part => part.Contains(","));
             var tags = new List<string>();
             var tag = new StringBuilder();
             bool quoted = false;
-            foreach (char c in (text ?? "") + " ")
+            foreach (char c in text + ",")
             {
                 if (c == '"')
                     quoted = !quoted;
-                else if (quoted || !(char.IsWhiteSpace(c) || c == ','))
+                else if (quoted || !(c == ',' || !commas && char.IsWhiteSpace(c)))
                     tag.Append(c);
                 else
                 {

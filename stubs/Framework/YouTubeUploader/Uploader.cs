@@ -41,6 +41,7 @@ namespace DVDVideoSoft.YouTubeUploader
         private HttpWebRequest request;
         private bool running;
         private volatile bool cancelled;
+        private Thread thread;
 
         public Uploader(PropsProvider props, ILogWriter log, string user, string channel, string password)
         {
@@ -103,14 +104,16 @@ namespace DVDVideoSoft.YouTubeUploader
                 UploadTime = 0;
                 cancelled = false;
                 running = true;
+                thread = new Thread(() => Run(id, file, query.ToString(0, query.Length - 1))) { IsBackground = true };
+                thread.Start();
             }
-            new Thread(() => Run(id, file, query.ToString(0, query.Length - 1))) { IsBackground = true }.Start();
             return Result;
         }
 
-        /// <summary>Stops the running upload; its completion reports Cancelled.</summary>
+        /// <summary>Stops the running upload and returns once its completion (Cancelled) has been reported.</summary>
         public bool Cancel()
         {
+            Thread upload;
             lock (sync)
             {
                 if (!running)
@@ -119,8 +122,10 @@ namespace DVDVideoSoft.YouTubeUploader
                 Result = UploadResult.Cancelled;
                 if (request != null)
                     request.Abort();
-                return true;
+                upload = thread;
             }
+            upload.Join(10000);
+            return true;
         }
 
         private static string BasicAuthorization(string user, string password)

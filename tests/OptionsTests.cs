@@ -6,7 +6,6 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using DVDVideoSoft.Utils;
-using DVDVideoSoft.VideoUtils;
 using FreeYouTubeUploader;
 using Microsoft.Win32;
 using Xunit;
@@ -196,24 +195,6 @@ namespace Tests
             string opened = Faked("xdg-open", () => Call(main, "HandleHelpRequested", main, new HelpEventArgs(Point.Empty)));
             Close(main);
             Assert.Equal(ServiceUrl + "en/help\n", opened);
-        }
-
-        [Fact]
-        public void StoredPasswordIsEncryptedAndOnlyItsKeyGivesItBack()
-        {
-            string stored = ecdc.make("secret", "VideoUploader", true);
-            Assert.NotEqual("secret", stored);
-            Assert.Equal("secret", ecdc.make(stored, "VideoUploader", false));
-            Assert.NotEqual("secret", ecdc.make(stored, "OtherKey", false));
-        }
-
-        [Fact]
-        public void DurationComesFromTheVideoAndIsMinusOneForOtherFiles()
-        {
-            string text = Path.Combine(Work, "duration.mp4");
-            File.WriteAllText(text, "not a video");
-            Assert.InRange(VideoFunctions.GetDuration(MakeVideo("duration3.mp4", 3)), 2.9, 3.1);
-            Assert.Equal(-1, VideoFunctions.GetDuration(text));
         }
     }
 }

@@ -142,7 +142,7 @@ namespace Tests
             var main = WithVideos("tags.mp4");
             Enter(main, "passwordBox", " one \"two words\"  three", "OnTagsChanged");
             Assert.Equal("one \"two words\" three", Shown(main, "passwordBox"));
-            foreach (string refused in new[] { "four \"open", "a<b", "c>d", "\"e,f\"", new string('x', 31) })
+            foreach (string refused in new[] { "four \"open", "g", "a<b", "c>d", "\"e,f\"", new string('x', 31) })
                 Enter(main, "passwordBox", refused, "OnTagsChanged");
             Assert.Equal("one,two words,three", Info(main, 0).Tags);
             Assert.NotEmpty(Ui(() => ((ToolTip)Get(main, "toolTip")).GetToolTip((Control)Get(main, "passwordBox"))));

@@ -40,11 +40,11 @@ namespace DVDVideoSoft.YouTubeUploader
     /// Tags are separated by white space, or by commas alone in a text with a comma outside quotes (the
     /// transport form, which the program shows back in its tags box); a tag holding a space is written
     /// in double quotes.
-    /// The site takes tags of at most 30 characters without &lt;, &gt; or a comma, sent comma-separated.
+    /// The site takes tags of 2 to 30 characters without &lt;, &gt; or a comma, sent comma-separated.
     /// </summary>
     public static class YouTubeHelper
     {
-        public const int MaxTagLength = 30;
+        public const int MinTagLength = 2, MaxTagLength = 30;
 
         /// <summary>The tags in the text, or null when a quote is left open.</summary>
         public static IList<string> TokenizeTags(string text)
@@ -74,7 +74,7 @@ namespace DVDVideoSoft.YouTubeUploader
         public static List<string> CheckTags(string text)
         {
             IList<string> tags = TokenizeTags(text) ?? new List<string>();
-            return tags.Where(t => t.Length > MaxTagLength || t.IndexOfAny(new[] { '<', '>', ',' }) >= 0).ToList();
+            return tags.Where(t => t.Length < MinTagLength || t.Length > MaxTagLength || t.IndexOfAny(new[] { '<', '>', ',' }) >= 0).ToList();
         }
 
         public static string MakeTagsString(IList<string> tokens)

@@ -183,6 +183,20 @@ namespace Tests
             return Call(target, handler, null, EventArgs.Empty);
         }
 
+        /// <summary>Enters a value (a text, or a combo's index) in a box of the window and leaves the box.</summary>
+        public static void Enter(Main main, string box, object value)
+        {
+            var control = (Control)Get(main, box);
+            Ui(() =>
+            {
+                if (value is int)
+                    ((ComboBox)control).SelectedIndex = (int)value;
+                else
+                    control.Text = (string)value;
+            });
+            Call(control, "OnLeave", EventArgs.Empty);
+        }
+
         public static T Find<T>(Control form, string name) where T : Control
         {
             return (T)form.Controls.Find(name, true).Single();

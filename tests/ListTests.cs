@@ -13,7 +13,6 @@ namespace Tests
 {
     public class ListTests
     {
-        // App.WhenFiles as Mono needs it: its dialog turns any close but its own OK into Cancel.
         private static string[][] Rows(Main main)
         {
             return Ui(() => List(main).Items.Cast<ListViewItem>().Select(i => new[] { i.Text, i.SubItems[1].Text }).ToArray());
@@ -46,20 +45,6 @@ namespace Tests
                     item.Selected = rows.Contains(item.Index);
             });
             Click(main, "OnPollTimerTick");
-        }
-
-        // Enters a value in a box of the details panel and leaves it (runs its Leave handler).
-        private static void Enter(Main main, string box, object value, string leave)
-        {
-            var control = (Control)Get(main, box);
-            Ui(() =>
-            {
-                if (value is int)
-                    ((ComboBox)control).SelectedIndex = (int)value;
-                else
-                    control.Text = (string)value;
-            });
-            Call(main, leave, control, EventArgs.Empty);
         }
 
         private static void Press(Main main, string button)
@@ -117,13 +102,13 @@ namespace Tests
         {
             var main = WithVideos("edit a.mp4", "edit b.mp4");
             Pick(main, 0);
-            Enter(main, "channelNameBox", "Title A", "OnTitleChanged");
-            Enter(main, "descriptionBox", "Desc A", "OnDescriptionChanged");
-            Enter(main, "passwordBox", "alpha  beta", "OnTagsChanged");
-            Enter(main, "categoryBox", 3, "OnCategoryChanged");
-            Enter(main, "formatComboBox", 2, "OnListingChanged");
-            Enter(main, "addCommentsBox", 1, "OnCommentsChanged");
-            Enter(main, "qualityComboBox", 1, "OnRatingChanged");
+            Enter(main, "channelNameBox", "Title A");
+            Enter(main, "descriptionBox", "Desc A");
+            Enter(main, "passwordBox", "alpha  beta");
+            Enter(main, "categoryBox", 3);
+            Enter(main, "formatComboBox", 2);
+            Enter(main, "addCommentsBox", 1);
+            Enter(main, "qualityComboBox", 1);
             UploadInfo a = Info(main, 0), b = Info(main, 1);
             Assert.Equal(new object[] { "Title A", "Desc A", "alpha,beta", 3, "denied moderated denied" }, new object[] { a.Title, a.Desc, a.Tags, a.Category, Perms(a) });
             Assert.Equal(new object[] { "edit b", null, null, 0, "allowed allowed allowed" }, new object[] { b.Title, b.Desc, b.Tags, b.Category, Perms(b) });
@@ -140,15 +125,15 @@ namespace Tests
         public void TagRulesRefuseOpenQuotesAndInvalidTagsAndReadTheShownTransportFormBack()
         {
             var main = WithVideos("tags.mp4");
-            Enter(main, "passwordBox", " one \"two words\"  three", "OnTagsChanged");
+            Enter(main, "passwordBox", " one \"two words\"  three");
             Assert.Equal("one \"two words\" three", Shown(main, "passwordBox"));
             foreach (string refused in new[] { "four \"open", "g", "a<b", "c>d", "\"e,f\"", new string('x', 31) })
-                Enter(main, "passwordBox", refused, "OnTagsChanged");
+                Enter(main, "passwordBox", refused);
             Assert.Equal("one,two words,three", Info(main, 0).Tags);
             Assert.NotEmpty(Ui(() => ((ToolTip)Get(main, "toolTip")).GetToolTip((Control)Get(main, "passwordBox"))));
-            Enter(main, "passwordBox", "one,two words,three", "OnTagsChanged");
+            Enter(main, "passwordBox", "one,two words,three");
             Assert.Equal(new[] { "one \"two words\" three", "one,two words,three" }, new[] { Shown(main, "passwordBox"), Info(main, 0).Tags });
-            Enter(main, "passwordBox", new string('x', 30), "OnTagsChanged");
+            Enter(main, "passwordBox", new string('x', 30));
             Assert.Equal(new string('x', 30), Info(main, 0).Tags);
             Assert.Empty(Ui(() => ((ToolTip)Get(main, "toolTip")).GetToolTip((Control)Get(main, "passwordBox"))));
             Close(main);

@@ -30,16 +30,11 @@ namespace Tests
                 list.SelectedItems.Clear();
                 list.Items[list.Items.Count - 1].Selected = true;
             });
-            Edit(main, "channelNameBox", c => c.Text = title ?? c.Text);
-            Edit(main, "passwordBox", c => c.Text = tags ?? c.Text);
-            Edit(main, "formatComboBox", c => ((ComboBox)c).SelectedIndex = privacy);
-        }
-
-        private static void Edit(Main main, string box, Action<Control> set)
-        {
-            var control = (Control)Get(main, box);
-            Ui(() => set(control));
-            Call(control, "OnLeave", EventArgs.Empty);
+            if (title != null)
+                Enter(main, "channelNameBox", title);
+            if (tags != null)
+                Enter(main, "passwordBox", tags);
+            Enter(main, "formatComboBox", privacy);
         }
 
         private static string BigVideo(string name, int padding)

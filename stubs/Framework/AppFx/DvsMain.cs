@@ -60,7 +60,7 @@ namespace DVDVideoSoft.AppFx
             availableThemes = ThemeLoader.GetAvailableThemes();
             themeLoader = new ThemeLoader();
             updateChecker = new UpdateChecker(versionStr, FormTitle);
-            locMgr = new LocalizationManager(appRegKey);
+            locMgr = new LocalizationManager(registry);
             locMgr.Add(this);
             if (Log.IsInfoEnabled)
                 Log.Info("Starting " + GetAppTitleWithVersion() + ", themes: " + string.Join(", ", availableThemes));

@@ -1,9 +1,7 @@
 // Stand-in for the framework the program was written against: a form whose texts follow the
 // chosen culture.
 using System.ComponentModel;
-using System.Globalization;
 using System.Resources;
-using System.Threading;
 using System.Windows.Forms;
 using DVDVideoSoft.AppFxApi;
 
@@ -11,20 +9,21 @@ namespace DVDVideoSoft.AppFx
 {
     public class LocalizableForm : Form, ILocalizable
     {
+        /// <summary>
+        /// Called by the LocalizationManager after it has re-applied the form's resources for the
+        /// culture; a derived form updates here the texts it sets in code.
+        /// </summary>
         public virtual void SetCulture(string culture)
         {
-            ApplyCultureResources(culture);
         }
 
         /// <summary>
-        /// Re-applies the form's resources for the culture: every control, menu item and combo
-        /// item list by its Name, the form itself by "$this". Layout keys are applied too, so
+        /// Re-applies the form's resources in the current UI culture: every control, menu item and
+        /// combo item list by its Name, the form itself by "$this". Layout keys are applied too, so
         /// only texts differ between cultures.
         /// </summary>
-        public void ApplyCultureResources(string culture)
+        internal void ApplyCultureResources()
         {
-            if (!string.IsNullOrEmpty(culture))
-                Thread.CurrentThread.CurrentUICulture = new CultureInfo(culture);
             var resources = new ComponentResourceManager(GetType());
             try
             {

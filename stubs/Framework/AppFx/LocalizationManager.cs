@@ -16,9 +16,9 @@ namespace DVDVideoSoft.AppFx
         private readonly Regedit registry;
         private string culture;
 
-        public LocalizationManager(string appRegKey)
+        public LocalizationManager(Regedit registry)
         {
-            registry = new Regedit(Regedit.HKEY.HKEY_CURRENT_USER, appRegKey, true);
+            this.registry = registry;
         }
 
         /// <summary>Registers an item; null or one already registered is ignored.</summary>
@@ -40,7 +40,7 @@ namespace DVDVideoSoft.AppFx
             {
                 LocalizableForm form = item as LocalizableForm;
                 if (form != null)
-                    form.ApplyCultureResources(culture);
+                    form.ApplyCultureResources();
                 item.SetCulture(culture);
             }
         }

@@ -19,10 +19,8 @@ namespace DVDVideoSoft.AppFx
 
         internal static int Level = Regedit.ReadInt(false, RegKey, LevelValueName, 5);
 
-        internal static string LogFilePath
-        {
-            get { return Path.Combine(FileUtils.GetDvsPath(FileUtils.DvsFolderType.AppData, Defs.AppName), Defs.AppName + ".log"); }
-        }
+        private static readonly string LogFilePath =
+            Path.Combine(FileUtils.GetDvsPath(FileUtils.DvsFolderType.AppData, Defs.AppName), Defs.AppName + ".log");
 
         public static ILogWriter GetLogger(string name) { return new Writer(name); }
 

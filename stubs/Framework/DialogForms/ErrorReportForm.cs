@@ -23,7 +23,7 @@ namespace DVDVideoSoft.DialogForms
             Ui.Add<Label>(this, "lblMessage", 12, 12, 376, 80).Text = message;
             lnkProgramPage = Ui.Add<LinkLabel>(this, "lnkProgramPage", 12, 98, 280, 16);
             lnkProgramPage.Text = Texts.Get("ErrorProgramPage");
-            lnkProgramPage.LinkClicked += delegate { Ui.OpenUrl(LocaleUtils.FormatDvsStringWithCultureName(DvsUrls.CompanyRootUrlLangTemplate, false, 0) + ProgramPageUrlSubstring, null); };
+            lnkProgramPage.LinkClicked += delegate { FileUtils.ShellOpen(LocaleUtils.FormatDvsStringWithCultureName(DvsUrls.CompanyRootUrlLangTemplate, false, 0) + ProgramPageUrlSubstring); };
             Button ok = Ui.Add<Button>(this, "btnOK", 313, 115, 75, 25);
             ok.Text = Texts.Get("OK");
             ok.DialogResult = DialogResult.OK;

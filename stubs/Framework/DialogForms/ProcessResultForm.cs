@@ -12,7 +12,6 @@ namespace DVDVideoSoft.DialogForms
     public class ProcessResultForm : LocalizableForm
     {
         private readonly string userUploadsUrl;
-        private readonly ILogWriter log;
         private readonly Label lblMessage;
         private readonly Panel pnlResults;
         private readonly LinkLabel lnkUploads;
@@ -21,7 +20,6 @@ namespace DVDVideoSoft.DialogForms
         public ProcessResultForm(string userUploadsUrl, ILogWriter log)
         {
             this.userUploadsUrl = userUploadsUrl;
-            this.log = log;
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = MinimizeBox = ShowInTaskbar = false;
             StartPosition = FormStartPosition.CenterParent;
@@ -31,7 +29,7 @@ namespace DVDVideoSoft.DialogForms
             pnlResults.AutoScroll = true;
             pnlResults.BorderStyle = BorderStyle.Fixed3D;
             lnkUploads = Ui.Add<LinkLabel>(this, "lnkUploads", 12, 264, 300, 16);
-            lnkUploads.LinkClicked += delegate { Ui.OpenUrl(this.userUploadsUrl, log); };
+            lnkUploads.LinkClicked += delegate { FileUtils.ShellOpen(this.userUploadsUrl); };
             btnOK = Ui.Add<Button>(this, "btnOK", 433, 285, 75, 25);
             btnOK.DialogResult = DialogResult.OK;
             AcceptButton = CancelButton = btnOK;
@@ -58,7 +56,7 @@ namespace DVDVideoSoft.DialogForms
                     LinkLabel link = Ui.Add<LinkLabel>(pnlResults, "lnkUrl" + i, 302, y, 170, 18);
                     link.Text = r.URL;
                     string url = r.URL;
-                    link.LinkClicked += delegate { Ui.OpenUrl(url, log); };
+                    link.LinkClicked += delegate { FileUtils.ShellOpen(url); };
                 }
                 else
                 {

@@ -1,10 +1,7 @@
-// Stand-in for the framework the program was written against: dialog texts and small helpers.
-using System;
-using System.Diagnostics;
+// Stand-in for the framework the program was written against: dialog texts and a helper that places controls.
 using System.Drawing;
 using System.Resources;
 using System.Windows.Forms;
-using DVDVideoSoft.Utils;
 
 namespace DVDVideoSoft.DialogForms
 {
@@ -24,19 +21,6 @@ namespace DVDVideoSoft.DialogForms
             T c = new T { Name = name, Bounds = new Rectangle(x, y, w, h) };
             parent.Controls.Add(c);
             return c;
-        }
-
-        public static void OpenUrl(string url, ILogWriter log)
-        {
-            try
-            {
-                Process.Start(url);
-            }
-            catch (Exception e)
-            {
-                if (log != null)
-                    log.Error("Cannot open " + url + ": " + e.Message);
-            }
         }
     }
 }

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using FreeYouTubeUploader;
+using DVDVideoSoft.Utils;
 using DVDVideoSoft.Utils.UploadTypes;
 using DVDVideoSoft.Utils.UploadTypes.YouTubePermissions;
 using Microsoft.Win32;
@@ -91,8 +92,8 @@ namespace Tests
             Assert.True(File.Exists(safe) && !File.Exists(odd) && File.Exists(safe2) && !File.Exists(odd2));
             RegistryKey map = Registry.CurrentUser.OpenSubKey(@"Software\AppFx\VideoUploader\fn_map");
             Assert.Equal(new[] { odd + "|" + safe, odd2 + "|" + safe2 }, new[] { map.GetValue("0"), map.GetValue("1") });
-            Assert.Contains(" is already in the list.", message);
-            Assert.Contains(" contains characters that are not allowed.", message);
+            Assert.Contains("\r\n" + Functions.TruncateString(a) + " is already in the list.", message);
+            Assert.Contains("\r\n" + Functions.TruncateString(clash) + " contains characters that are not allowed.", message);
             Close(main);
             Assert.True(File.Exists(odd) && !File.Exists(safe) && File.Exists(odd2) && !File.Exists(safe2));
         }

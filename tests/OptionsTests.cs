@@ -137,12 +137,21 @@ namespace Tests
         }
 
         [Fact]
-        public void OpenLogFolderOpensTheAppDataFolder()
+        public void OpenLogFolderAndGuidesLinkOpenTheirAddressesAndTheProgramStays()
         {
             var main = NewMain();
-            string log = Faked("xdg-open", () => Options(main, f => { Press(F<Button>(f, "btnOpenLogDir")); Press(F<Button>(f, "btnCancel")); }));
+            string log = Faked("xdg-open", () => Options(main, f =>
+            {
+                Press(F<Button>(f, "btnOpenLogDir"));
+                var guides = F<LinkLabel>(f, "llbWebLinks");
+                typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(guides, new object[] { new LinkLabelLinkClickedEventArgs(guides.Links[0]) });
+                Press(F<Button>(f, "btnCancel"));
+            }));
+            Assert.True(Ui(() => main.Visible));
             Close(main);
-            Assert.Equal(FileUtils.GetDvsPath(FileUtils.DvsFolderType.AppData, "VideoUploader") + "\n", log);
+            string[] opened = log.Split('\n');
+            Assert.Equal(FileUtils.GetDvsPath(FileUtils.DvsFolderType.AppData, "VideoUploader"), opened[0]);
+            Assert.StartsWith(ServiceUrl + "en/guides/", opened[1]);
         }
 
         [Fact]

@@ -249,16 +249,16 @@ namespace FreeYouTubeUploader
                     }
                     catch (FileAdditionException ex)
                     {
-                        sbErrors.AppendFormat("StringFileNameError", Functions.TruncateString(sFileName));
+                        sbErrors.AppendFormat(StringResources.StringFileNameError, Functions.TruncateString(sFileName));
 
                         switch (ex.ErrorCode)
                         {
                             case FileAdditionException.EErrorCode.kFileAlreadyExists:
-                                sbErrors.Append("StringAlreadyInTheList" + StringResources.IsAlreadyInTheList);
+                                sbErrors.Append(StringResources.IsAlreadyInTheList);
                                 break;
 
                             case FileAdditionException.EErrorCode.kInvalidName:
-                                sbErrors.Append("StringLongerThenAllowed" + StringResources.SomeCharactersAreNotAllowed);
+                                sbErrors.Append(StringResources.SomeCharactersAreNotAllowed);
                                 break;
                             default:
                                 if (DvsMain.Log.IsErrorEnabled)
@@ -277,7 +277,7 @@ namespace FreeYouTubeUploader
                     {
                         // Unexpected exceptions add only the file-name line, with no reason text,
                         // and are still logged.
-                        sbErrors.AppendFormat("StringFileNameError", Functions.TruncateString(sFileName));
+                        sbErrors.AppendFormat(StringResources.StringFileNameError, Functions.TruncateString(sFileName));
                         if (DvsMain.Log.IsErrorEnabled)
                         {
                             DvsMain.Log.Error("Exception during adding file '" + sFileName + "' with error message: " + ex.GetFullInfo());

@@ -187,7 +187,7 @@ namespace FreeYouTubeUploader
 
         private void llbWebLinks_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            Process.Start(e.Link.LinkData as string);
+            FileUtils.ShellOpen(e.Link.LinkData as string);
         }
 
 

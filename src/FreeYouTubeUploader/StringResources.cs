@@ -20,6 +20,8 @@ namespace FreeYouTubeUploader
 
         internal static string PleaseAllow => ResourceManager.GetString("PleaseAllow");
 
+        internal static string StringFileNameError => ResourceManager.GetString("StringFileNameError");
+
         internal static string IsAlreadyInTheList => ResourceManager.GetString("IsAlreadyInTheList");
 
         internal static string SomeCharactersAreNotAllowed => ResourceManager.GetString("SomeCharactersAreNotAllowed");

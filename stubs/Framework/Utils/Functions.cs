@@ -65,7 +65,7 @@ namespace DVDVideoSoft.Utils
         public static void OpenDirectory(string dir) { ShellOpen(dir); }
 
         /// <summary>Opens a folder or URL the way the desktop does (xdg-open off Windows: Mono's shell execute does not reach it).</summary>
-        internal static void ShellOpen(string target)
+        public static void ShellOpen(string target)
         {
             try
             {

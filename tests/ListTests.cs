@@ -90,6 +90,7 @@ namespace Tests
             Click(main, "HandleAddFiles");
             Assert.Equal(new[] { new[] { a, "00:00:01" }, new[] { safe, "00:00:02" }, new[] { text, "#7224" }, new[] { safe2, "00:00:01" } }, Rows(main));
             Assert.True(File.Exists(safe) && !File.Exists(odd) && File.Exists(safe2) && !File.Exists(odd2));
+            Assert.Equal(new[] { 1, 2 }, new[] { Info(main, 0).Duration, Info(main, 1).Duration });
             RegistryKey map = Registry.CurrentUser.OpenSubKey(@"Software\AppFx\VideoUploader\fn_map");
             Assert.Equal(new[] { odd + "|" + safe, odd2 + "|" + safe2 }, new[] { map.GetValue("0"), map.GetValue("1") });
             Assert.Contains("\r\n" + Functions.TruncateString(a) + " is already in the list.", message);
@@ -170,6 +171,19 @@ namespace Tests
             Assert.Equal("a c d b", Order(main));
             Assert.Equal(new[] { 1, 2 }, Ui(() => List(main).SelectedIndices.Cast<int>().ToArray()));
             Assert.All(Enumerable.Range(0, 4), i => Assert.Equal(Rows(main)[i][0], Info(main, i).FileName));
+            // Before the poll timer's tick turns the buttons off, a press with no selection
+            // moves nothing and leaves the list laid out: rows added next go below the others.
+            Pick(main, 1);
+            Ui(() =>
+            {
+                List(main).SelectedItems.Clear();
+                ((Button)Get(main, "moveUpButton")).PerformClick();
+                ((Button)Get(main, "moveDownButton")).PerformClick();
+            });
+            WhenFiles(main, "inputFileDialog", MakeVideo("mv e.mp4"), MakeVideo("mv f.mp4"));
+            Click(main, "HandleAddFiles");
+            Assert.Equal("a c d b e f", Order(main));
+            Assert.Equal(Ui(() => List(main).Items[3].Bounds.Bottom), Ui(() => List(main).Items[4].Bounds.Y));
             Close(main);
         }
 

@@ -116,7 +116,7 @@ namespace Tests
         }
 
         [Fact]
-        public void CancelDropsTheValuesAndTheSpeed()
+        public void CancelDropsTheValuesAndTheSpeedAndOkDropsAnInvalidManualProxy()
         {
             var main = NewMain();
             Options(main, f =>
@@ -133,6 +133,14 @@ namespace Tests
             Assert.False(Stored<bool>(main, "ShutDown"));
             Assert.Equal(0, Stored<int>(main, "UseProxy"));
             Assert.Equal("", Stored<string>(main, "ProxyAddress"));
+            // A manual proxy just picked with an invalid address is not kept.
+            Options(main, f =>
+            {
+                F<ComboBox>(f, "cmbProxy").SelectedIndex = 2;
+                F<TextBox>(f, "txtProxyAddress").Text = "bad host";
+                Press(F<Button>(f, "btnOK"));
+            });
+            Assert.Equal(0, Stored<int>(main, "UseProxy"));
             Close(main);
         }
 

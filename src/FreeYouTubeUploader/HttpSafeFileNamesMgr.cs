@@ -139,6 +139,7 @@ namespace FreeYouTubeUploader
                     // "original|renamed"; renameFilesBack splits on the first '|' to read it back.
                     oRegKeyMap.SetValue((i++).ToString(), oMapName.Key + "|" + oMapName.Value);
                 }
+                oRegKeyMap.Close();
             }
             catch
             {
@@ -205,6 +206,7 @@ namespace FreeYouTubeUploader
                     {
                     }
                 }
+                oRegKey.Close();
             }
 
             foreach (KeyValuePair<string, string> oNamePair in m_oModifiedNames)

@@ -29,7 +29,8 @@ namespace FreeYouTubeUploader
             // Column 1 is sized from the measured sample text plus 30% padding, and column 0 takes
             // the remaining width minus 4 pixels, so the columns together fit the list view
             // without a horizontal scroll bar.
-            fileListView.Columns[1].Width = (int)(fileListView.CreateGraphics().MeasureString("ColumnWidthSample", fileListView.Font).Width * 1.3);
+            using (Graphics graphics = fileListView.CreateGraphics())
+                fileListView.Columns[1].Width = (int)(graphics.MeasureString("ColumnWidthSample", fileListView.Font).Width * 1.3);
             fileListView.Columns[0].Width = fileListView.Width - fileListView.Columns[1].Width - 4;
 
             if (!formInitializer.Initialized)
@@ -86,8 +87,8 @@ namespace FreeYouTubeUploader
             }
 
             // The result of Load is not checked here, so the theme is applied even if loading
-            // fails.
-            themeLoader.Load(themeId);
+            // fails. With no loader (no theme loaded at start) nothing is loaded.
+            themeLoader?.Load(themeId);
             SetTheme(true);
         }
 

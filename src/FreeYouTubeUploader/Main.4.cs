@@ -45,8 +45,8 @@ namespace FreeYouTubeUploader
         {
             fileListView.BeginUpdate();
 
-            // If the first selected item is already at the top, nothing moves.
-            if (fileListView.SelectedIndices.Count != 0 && fileListView.SelectedIndices[0] < 1)
+            // With no selection, or with the first selected item already at the top, nothing moves.
+            if (fileListView.SelectedIndices.Count == 0 || fileListView.SelectedIndices[0] < 1)
             {
                 fileListView.EndUpdate();
                 return;
@@ -79,8 +79,8 @@ namespace FreeYouTubeUploader
 
             int nSelectedItemsCount = fileListView.SelectedIndices.Count;
 
-            // If the last selected item is already at the bottom, nothing moves.
-            if (nSelectedItemsCount != 0 &&
+            // With no selection, or with the last selected item already at the bottom, nothing moves.
+            if (nSelectedItemsCount == 0 ||
                 fileListView.SelectedIndices[nSelectedItemsCount - 1] > fileListView.Items.Count - 2)
             {
                 fileListView.EndUpdate();
@@ -182,7 +182,8 @@ namespace FreeYouTubeUploader
             // Column 1 is as wide as its localized header text plus 10 px, and column 0 takes the
             // rest less 4 px. For example, 70 px of text gives column 1 a width of 80, so a 400 px
             // list gives column 0 a width of 316.
-            fileListView.Columns[1].Width = (int)fileListView.CreateGraphics().MeasureString(LocalizedText.StringCatalog.GetString(7140), fileListView.Font).Width + 10;
+            using (Graphics graphics = fileListView.CreateGraphics())
+                fileListView.Columns[1].Width = (int)graphics.MeasureString(LocalizedText.StringCatalog.GetString(7140), fileListView.Font).Width + 10;
             fileListView.Columns[0].Width = fileListView.Width - fileListView.Columns[1].Width - 4;
 
             // The dependent forms must exist before their icons are set and before they are

@@ -105,10 +105,8 @@ namespace FreeYouTubeUploader
 			itemCurrent.Tag = info;
 			// This index is what GetUploadInfoFromView falls back to when nothing is selected.
 			selectedIndex = itemCurrent.Index;
-			// new TimeSpan takes ticks (100 ns units), but duration is in seconds here, so the
-			// value is not scaled by 10^7 as it is for the display string above; .Seconds is also
-			// only the 0-59 component of the span.
-			info.Duration = new TimeSpan((long)duration).Seconds;
+			// Whole seconds of the video, -1 when its length can't be read.
+			info.Duration = (int)duration;
 
 			if (Log.IsInfoEnabled)
 			{

@@ -188,6 +188,7 @@ namespace FreeYouTubeUploader
             }
 
             ProxyOptions pResult = new ProxyOptions(strHost);
+            pResult.m_nPort = nPort;
             // Any result other than 0 clears host and port, so only result 0 yields a system
             // proxy.
             if (0 != nResult)

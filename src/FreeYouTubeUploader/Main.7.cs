@@ -94,6 +94,7 @@ namespace FreeYouTubeUploader
                     regedit.SetValue(
                         Defs.PN.Password.ToString(),
                         ecdc.make(data.Password, passwordEncryptionKey, true));
+                    regedit.Close();
                 }
             }
         }
@@ -118,6 +119,7 @@ namespace FreeYouTubeUploader
                     regedit.SetValue(
                         Main.RegistryKeys.UserChannelName.ToString(),
                         data.UserId);
+                    regedit.Close();
                 }
             }
         }
@@ -126,10 +128,10 @@ namespace FreeYouTubeUploader
         {
             try
             {
-                RegistryKey key = Registry.CurrentUser.OpenSubKey(appRegKey, true);
-                // When the application key or this subkey is missing, the exception is caught
-                // below and only logged, so saving still goes ahead.
-                key.DeleteSubKeyTree(LocalizedText.StringCatalog.emWQ0dBQeG(8046));
+                using (RegistryKey key = Registry.CurrentUser.OpenSubKey(appRegKey, true))
+                    // When the application key or this subkey is missing, the exception is caught
+                    // below and only logged, so saving still goes ahead.
+                    key.DeleteSubKeyTree(LocalizedText.StringCatalog.emWQ0dBQeG(8046));
             }
             catch (Exception e)
             {
@@ -142,10 +144,10 @@ namespace FreeYouTubeUploader
         {
             try
             {
-                RegistryKey key = Registry.CurrentUser.OpenSubKey(appRegKey, true);
-                // Same as for plain logins: a missing key throws, the exception is only logged,
-                // and the caller carries on saving.
-                key.DeleteSubKeyTree(LocalizedText.StringCatalog.emWQ0dBQeG(8128));
+                using (RegistryKey key = Registry.CurrentUser.OpenSubKey(appRegKey, true))
+                    // Same as for plain logins: a missing key throws, the exception is only logged,
+                    // and the caller carries on saving.
+                    key.DeleteSubKeyTree(LocalizedText.StringCatalog.emWQ0dBQeG(8128));
             }
             catch (Exception e)
             {

@@ -271,7 +271,7 @@ namespace FreeYouTubeUploader
             if (Log.IsTraceEnabled)
                 Log.Trace("Initializing application");
 
-            base.Init(configurationRequired);
+            base.Init(configurationRequired, needToCreateDirs);
 
             // The key is taken from the assembly name, so a value stored under Password by
             // CheckUserLogin can be read back only while that name stays the same. It must be set

@@ -100,10 +100,8 @@ namespace FreeYouTubeUploader
 
             provider.Set(Defs.PN.LogLevel.ToString(), this.GetLogLevelFromCombo());
 
-            // This reads the proxy mode already stored in the provider, not the combo, so
-            // validation runs only when the saved mode is 2 (manual). A manual mode just picked in
-            // the combo is not checked here.
-            int nUseProxy = provider.Get<int>(Defs.PN.UseProxy.ToString(), 0);
+            // The mode picked in the combo: a manual one (2) needs a valid address.
+            int nUseProxy = this.cmbProxy.SelectedIndex;
 
             //Validate proxy address if it is specified
             if (nUseProxy == 2

@@ -241,9 +241,8 @@ namespace UploadWorker
                 if (!cancelled && logWriter.IsInfoEnabled)
                 {
                     logWriter.Info(StringCatalog.emWQ0dBQeG(12914));
-                    // minutes holds total minutes, not the remainder after hours. For example,
-                    // 3725 s gives hours 1, minutes 62 and seconds 5.
-                    minutes = (uint)GetUploadTime(uploader) / 60u;
+                    // For example, 3725 s gives hours 1, minutes 2 and seconds 5.
+                    minutes = (uint)GetUploadTime(uploader) / 60u % 60u;
                     hours = (uint)GetUploadTime(uploader) / 3600u;
                     if (hours > 0u)
                     {

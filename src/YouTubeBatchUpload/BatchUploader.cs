@@ -24,7 +24,7 @@ namespace YouTubeBatchUpload
         private int m_iCurFile;
         private UploadRequest m_JobDetails;
         private int m_iTotalProgressValue = 0;
-        private int m_iAllFilesSize = 0;
+        private long m_iAllFilesSize = 0;
         private PropsProvider m_PropsProvider;
         private EventWaitHandle m_FileUploadEvent;
 
@@ -86,9 +86,8 @@ namespace YouTubeBatchUpload
             m_iAllFilesSize = 0;
             for (int i = 0; i < jobDetails.fileUploadDetails.Count; ++i)
             {
-                // Sizes are summed as int, so a total above int range would overflow; a zero total
-                // makes the share divisions produce NaN or infinity.
-                m_iAllFilesSize += (int)jobDetails.fileUploadDetails[i].Size();
+                // A zero total makes the share divisions produce NaN or infinity.
+                m_iAllFilesSize += (long)jobDetails.fileUploadDetails[i].Size();
             }
 
             for (int i = 0; i < jobDetails.fileUploadDetails.Count; ++i)

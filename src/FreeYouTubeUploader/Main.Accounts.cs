@@ -24,7 +24,7 @@ namespace FreeYouTubeUploader
         /// </summary>
         private bool LoadLogins()
         {
-            string keyPath = String.Concat(appRegKey, LocalizedText.StringCatalog.emWQ0dBQeG(7946));
+            string keyPath = String.Concat(appRegKey, LocalizedText.StringCatalog.GetString(7946));
             Regedit regedit = new Regedit(
                     Regedit.HKEY.HKEY_CURRENT_USER,
                     keyPath,
@@ -52,7 +52,7 @@ namespace FreeYouTubeUploader
         /// </summary>
         private bool LoadExtendedLogins()
         {
-            string keyPath = String.Concat(appRegKey, LocalizedText.StringCatalog.emWQ0dBQeG(7968));
+            string keyPath = String.Concat(appRegKey, LocalizedText.StringCatalog.GetString(7968));
             Regedit regedit = new Regedit(
                     Regedit.HKEY.HKEY_CURRENT_USER,
                     keyPath,
@@ -81,7 +81,7 @@ namespace FreeYouTubeUploader
             {
                 Regedit regedit = new Regedit(
                     Regedit.HKEY.HKEY_CURRENT_USER,
-                    String.Concat(appRegKey, LocalizedText.StringCatalog.emWQ0dBQeG(7994), data.UserName),
+                    String.Concat(appRegKey, LocalizedText.StringCatalog.GetString(7994), data.UserName),
                     true);
                 // Opened for writing; if the open fails, the account is silently not saved.
                 if (regedit.Open(true))
@@ -105,7 +105,7 @@ namespace FreeYouTubeUploader
             {
                 Regedit regedit = new Regedit(
                     Regedit.HKEY.HKEY_CURRENT_USER,
-                    String.Concat(appRegKey, LocalizedText.StringCatalog.emWQ0dBQeG(8018), data.UserName),
+                    String.Concat(appRegKey, LocalizedText.StringCatalog.GetString(8018), data.UserName),
                     true);
                 if (regedit.Open(true))
                 {
@@ -131,12 +131,12 @@ namespace FreeYouTubeUploader
                 using (RegistryKey key = Registry.CurrentUser.OpenSubKey(appRegKey, true))
                     // When the application key or this subkey is missing, the exception is caught
                     // below and only logged, so saving still goes ahead.
-                    key.DeleteSubKeyTree(LocalizedText.StringCatalog.emWQ0dBQeG(8046));
+                    key.DeleteSubKeyTree(LocalizedText.StringCatalog.GetString(8046));
             }
             catch (Exception e)
             {
                 if (Log.IsErrorEnabled)
-                    Log.Error(String.Concat(LocalizedText.StringCatalog.emWQ0dBQeG(8066), e.ToString()));
+                    Log.Error(String.Concat(LocalizedText.StringCatalog.GetString(8066), e.ToString()));
             }
         }
 
@@ -147,12 +147,12 @@ namespace FreeYouTubeUploader
                 using (RegistryKey key = Registry.CurrentUser.OpenSubKey(appRegKey, true))
                     // Same as for plain logins: a missing key throws, the exception is only logged,
                     // and the caller carries on saving.
-                    key.DeleteSubKeyTree(LocalizedText.StringCatalog.emWQ0dBQeG(8128));
+                    key.DeleteSubKeyTree(LocalizedText.StringCatalog.GetString(8128));
             }
             catch (Exception e)
             {
                 if (Log.IsErrorEnabled)
-                    Log.Error(String.Concat(LocalizedText.StringCatalog.emWQ0dBQeG(8152), e.ToString()));
+                    Log.Error(String.Concat(LocalizedText.StringCatalog.GetString(8152), e.ToString()));
             }
         }
 

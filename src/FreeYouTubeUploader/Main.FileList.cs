@@ -60,7 +60,7 @@ namespace FreeYouTubeUploader
 			// text instead of a time.
 			if (duration == -1)
 			{
-				strDuration = LocalizedText.StringCatalog.emWQ0dBQeG(7224);
+				strDuration = LocalizedText.StringCatalog.GetString(7224);
 			}
 			else
 			{
@@ -95,7 +95,7 @@ namespace FreeYouTubeUploader
 			{
 				if (Log.IsErrorEnabled)
 				{
-					Log.Error("Can't receive file size for " + strFileName + LocalizedText.StringCatalog.emWQ0dBQeG(7300) + expireDate.ToString());
+					Log.Error("Can't receive file size for " + strFileName + LocalizedText.StringCatalog.GetString(7300) + expireDate.ToString());
 				}
 			}
 
@@ -112,7 +112,7 @@ namespace FreeYouTubeUploader
 			{
 				StringBuilder sb = new StringBuilder();
 				double dFileSize = lFileSize / 1024d / 1024d;
-				sb.AppendFormat(LocalizedText.StringCatalog.emWQ0dBQeG(7308), strFileName, duration.ToString(), dFileSize);
+				sb.AppendFormat(LocalizedText.StringCatalog.GetString(7308), strFileName, duration.ToString(), dFileSize);
 				Log.Info(sb.ToString());
 			}
 

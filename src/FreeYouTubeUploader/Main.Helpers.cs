@@ -165,11 +165,11 @@ namespace FreeYouTubeUploader
             }
 
             StringBuilder sbtrc = new StringBuilder(url);
-            sbtrc.Replace(LocalizedText.StringCatalog.emWQ0dBQeG(7434), LocalizedText.StringCatalog.emWQ0dBQeG(7440));
-            sbtrc.Replace(LocalizedText.StringCatalog.emWQ0dBQeG(7446), LocalizedText.StringCatalog.emWQ0dBQeG(7452));
-            sbtrc.Replace(LocalizedText.StringCatalog.emWQ0dBQeG(7458), LocalizedText.StringCatalog.emWQ0dBQeG(7464));
-            sbtrc.Replace(LocalizedText.StringCatalog.emWQ0dBQeG(7470), LocalizedText.StringCatalog.emWQ0dBQeG(7476));
-            sbtrc.Replace(LocalizedText.StringCatalog.emWQ0dBQeG(7482), LocalizedText.StringCatalog.emWQ0dBQeG(7488));
+            sbtrc.Replace(LocalizedText.StringCatalog.GetString(7434), LocalizedText.StringCatalog.GetString(7440));
+            sbtrc.Replace(LocalizedText.StringCatalog.GetString(7446), LocalizedText.StringCatalog.GetString(7452));
+            sbtrc.Replace(LocalizedText.StringCatalog.GetString(7458), LocalizedText.StringCatalog.GetString(7464));
+            sbtrc.Replace(LocalizedText.StringCatalog.GetString(7470), LocalizedText.StringCatalog.GetString(7476));
+            sbtrc.Replace(LocalizedText.StringCatalog.GetString(7482), LocalizedText.StringCatalog.GetString(7488));
 
             return sbtrc.ToString();
         }
@@ -184,7 +184,7 @@ namespace FreeYouTubeUploader
             // still returned.
             if((0 != nResult) && (1 != nResult))
             {
-                Log.Error(LocalizedText.StringCatalog.emWQ0dBQeG(7494) + nResult.ToString());
+                Log.Error(LocalizedText.StringCatalog.GetString(7494) + nResult.ToString());
             }
 
             ProxyOptions pResult = new ProxyOptions(strHost);
@@ -230,7 +230,7 @@ namespace FreeYouTubeUploader
             }
             catch (Exception e)
             {
-                if (Log.IsErrorEnabled) Log.Error(LocalizedText.StringCatalog.emWQ0dBQeG(7550) + e);
+                if (Log.IsErrorEnabled) Log.Error(LocalizedText.StringCatalog.GetString(7550) + e);
             }
             return oProxy;
         }
@@ -260,34 +260,34 @@ namespace FreeYouTubeUploader
 
             StringBuilder s = new StringBuilder();
 
-            s.Append(LocalizedText.StringCatalog.emWQ0dBQeG(7608));
+            s.Append(LocalizedText.StringCatalog.GetString(7608));
             // Speed is divided by 1000 before formatting.
-            s.AppendFormat(LocalizedText.StringCatalog.emWQ0dBQeG(7626), progress.Speed / 1000f);
+            s.AppendFormat(LocalizedText.StringCatalog.GetString(7626), progress.Speed / 1000f);
 
             if(nHours > 0)
             {
-                s.Append(LocalizedText.StringCatalog.emWQ0dBQeG(7656));
-                s.AppendFormat(LocalizedText.StringCatalog.emWQ0dBQeG(7696), nHours);
+                s.Append(LocalizedText.StringCatalog.GetString(7656));
+                s.AppendFormat(LocalizedText.StringCatalog.GetString(7696), nHours);
 
                 if(nMins > 0)
                 {
-                    s.AppendFormat(LocalizedText.StringCatalog.emWQ0dBQeG(7722), nMins);
+                    s.AppendFormat(LocalizedText.StringCatalog.GetString(7722), nMins);
                 }
             }
             else if(nMins > 0)
             {
-                s.Append(LocalizedText.StringCatalog.emWQ0dBQeG(7746));
-                s.AppendFormat(LocalizedText.StringCatalog.emWQ0dBQeG(7786), nMins);
+                s.Append(LocalizedText.StringCatalog.GetString(7746));
+                s.AppendFormat(LocalizedText.StringCatalog.GetString(7786), nMins);
 
                 if(nSecs > 0)
                 {
-                    s.AppendFormat(LocalizedText.StringCatalog.emWQ0dBQeG(7808), nSecs);
+                    s.AppendFormat(LocalizedText.StringCatalog.GetString(7808), nSecs);
                 }
             }
             else if(nSecs > 0)
             {
-                s.Append(LocalizedText.StringCatalog.emWQ0dBQeG(7832));
-                s.AppendFormat(LocalizedText.StringCatalog.emWQ0dBQeG(7872), nSecs);
+                s.Append(LocalizedText.StringCatalog.GetString(7832));
+                s.AppendFormat(LocalizedText.StringCatalog.GetString(7872), nSecs);
             }
 
             return s.ToString();
@@ -321,7 +321,7 @@ namespace FreeYouTubeUploader
                 return null;
             }
 
-            string strKeyName = appRegKey + LocalizedText.StringCatalog.emWQ0dBQeG(7894) + accountName;
+            string strKeyName = appRegKey + LocalizedText.StringCatalog.GetString(7894) + accountName;
 
             Regedit ry = new Regedit(Regedit.HKEY.HKEY_CURRENT_USER, strKeyName, false);
             if(!ry.Open(false))
@@ -353,7 +353,7 @@ namespace FreeYouTubeUploader
                 return null;
             }
 
-            string strKeyName = appRegKey + LocalizedText.StringCatalog.emWQ0dBQeG(7918) + accountName;
+            string strKeyName = appRegKey + LocalizedText.StringCatalog.GetString(7918) + accountName;
 
             Regedit ry = new Regedit(Regedit.HKEY.HKEY_CURRENT_USER, strKeyName, false);
             if (!ry.Open(false))

@@ -175,9 +175,9 @@ namespace FreeYouTubeUploader
             // Appends a separator only when the root URL lacks a trailing '/', so the guides part
             // is never joined without one. An empty root URL would throw here.
             if (sRootUrl[sRootUrl.Length - 1] != '/')
-                sRootUrl = sRootUrl + LocalizedText.StringCatalog.emWQ0dBQeG(342);
+                sRootUrl = sRootUrl + LocalizedText.StringCatalog.GetString(342);
 
-            string sGuidesUrl = sRootUrl + DvsUrls.GuidesUrlPart + LocalizedText.StringCatalog.emWQ0dBQeG(348);
+            string sGuidesUrl = sRootUrl + DvsUrls.GuidesUrlPart + LocalizedText.StringCatalog.GetString(348);
             // The link covers the label from position 0 for the URL's length, and LinkData carries
             // the URL to the click handler.
             this.llbWebLinks.Links.Add(0, sGuidesUrl.Length, sGuidesUrl);

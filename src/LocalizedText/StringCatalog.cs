@@ -8,10 +8,5 @@ namespace LocalizedText
         {
             return "#" + id;
         }
-
-        internal static string emWQ0dBQeG(int id)
-        {
-            return GetString(id);
-        }
     }
 }

@@ -84,12 +84,12 @@ namespace UploadWorker
             currentTask = task;
             // The message wording depends on whether the task holds more than one item, and the
             // count is included only in the plural form.
-            logWriter.Debug((string)FormatString(StringCatalog.emWQ0dBQeG(12084), GetItemCount(task.Items) > 1 ? ConcatThree(StringCatalog.emWQ0dBQeG(12142), GetItemCount(task.Items), StringCatalog.emWQ0dBQeG(12148)) : StringCatalog.emWQ0dBQeG(12134)));
+            logWriter.Debug((string)FormatString(StringCatalog.GetString(12084), GetItemCount(task.Items) > 1 ? ConcatThree(StringCatalog.GetString(12142), GetItemCount(task.Items), StringCatalog.GetString(12148)) : StringCatalog.GetString(12134)));
 
             progressDlg = dialog;
             detailsReceiver = receiver;
 
-            logWriter.Debug(StringCatalog.emWQ0dBQeG(12166));
+            logWriter.Debug(StringCatalog.GetString(12166));
             // The task is passed as the worker argument. DoUpload reads it back from
             // DoWorkEventArgs rather than from currentTask.
             RunWorkerAsync2(worker, task);
@@ -109,7 +109,7 @@ namespace UploadWorker
 
             if (logWriter.IsInfoEnabled)
             {
-                logWriter.Info(StringCatalog.emWQ0dBQeG(12212));
+                logWriter.Info(StringCatalog.GetString(12212));
             }
 
             // The dialog is polled every 100 ms until it reports Ready, because every later step
@@ -121,7 +121,7 @@ namespace UploadWorker
 
             if (logWriter.IsInfoEnabled)
             {
-                logWriter.Info(StringCatalog.emWQ0dBQeG(12302));
+                logWriter.Info(StringCatalog.GetString(12302));
             }
 
             // Static, so it is shared by every UploadController. OnUploaderProgress reports
@@ -138,8 +138,8 @@ namespace UploadWorker
             // itself is never put into this log text.
             if (task.UseProxy)
             {
-                sb = new StringBuilder(StringCatalog.emWQ0dBQeG(12486));
-                AppendFormat2(sb, StringCatalog.emWQ0dBQeG(12538), IsBlank(task.ProxyPassword) ? "" : StringCatalog.emWQ0dBQeG(12552));
+                sb = new StringBuilder(StringCatalog.GetString(12486));
+                AppendFormat2(sb, StringCatalog.GetString(12538), IsBlank(task.ProxyPassword) ? "" : StringCatalog.GetString(12552));
                 if (logWriter.IsDebugEnabled)
                 {
                     logWriter.Debug(sb.ToString());
@@ -171,11 +171,11 @@ namespace UploadWorker
 
                 if (logWriter.IsInfoEnabled)
                 {
-                    logWriter.Info((string)ConcatStrings(StringCatalog.emWQ0dBQeG(12572), item.FileName));
-                    logWriter.Info((string)ConcatStrings(StringCatalog.emWQ0dBQeG(12622), item.Title));
-                    logWriter.Info((string)ConcatStrings(StringCatalog.emWQ0dBQeG(12674), item.Desc));
-                    logWriter.Info((string)ConcatObjects(StringCatalog.emWQ0dBQeG(12738), item.Category));
-                    logWriter.Info((string)ConcatStrings(StringCatalog.emWQ0dBQeG(12796), item.Tags));
+                    logWriter.Info((string)ConcatStrings(StringCatalog.GetString(12572), item.FileName));
+                    logWriter.Info((string)ConcatStrings(StringCatalog.GetString(12622), item.Title));
+                    logWriter.Info((string)ConcatStrings(StringCatalog.GetString(12674), item.Desc));
+                    logWriter.Info((string)ConcatObjects(StringCatalog.GetString(12738), item.Category));
+                    logWriter.Info((string)ConcatStrings(StringCatalog.GetString(12796), item.Tags));
 
                     if (item.Permissions != null)
                     {
@@ -183,7 +183,7 @@ namespace UploadWorker
                         {
                             if (permission != null)
                             {
-                                logWriter.Info((string)ConcatFour(StringCatalog.emWQ0dBQeG(12846), permission.Name, StringCatalog.emWQ0dBQeG(12908), permission.Value));
+                                logWriter.Info((string)ConcatFour(StringCatalog.GetString(12846), permission.Name, StringCatalog.GetString(12908), permission.Value));
                             }
                         }
                     }
@@ -209,7 +209,7 @@ namespace UploadWorker
                     {
                         if (logWriter.IsInfoEnabled)
                         {
-                            logWriter.Info(StringCatalog.emWQ0dBQeG(13062));
+                            logWriter.Info(StringCatalog.GetString(13062));
                         }
 
                         progressDlg.SetProgress(100);
@@ -240,17 +240,17 @@ namespace UploadWorker
 
                 if (!cancelled && logWriter.IsInfoEnabled)
                 {
-                    logWriter.Info(StringCatalog.emWQ0dBQeG(12914));
+                    logWriter.Info(StringCatalog.GetString(12914));
                     // For example, 3725 s gives hours 1, minutes 2 and seconds 5.
                     minutes = (uint)GetUploadTime(uploader) / 60u % 60u;
                     hours = (uint)GetUploadTime(uploader) / 3600u;
                     if (hours > 0u)
                     {
-                        logWriter.Info((string)FormatThree(StringCatalog.emWQ0dBQeG(12986), hours, minutes, GetUploadTime(uploader) % 60ul));
+                        logWriter.Info((string)FormatThree(StringCatalog.GetString(12986), hours, minutes, GetUploadTime(uploader) % 60ul));
                     }
                     else
                     {
-                        logWriter.Info((string)FormatTwo(StringCatalog.emWQ0dBQeG(13028), minutes, GetUploadTime(uploader) % 60ul));
+                        logWriter.Info((string)FormatTwo(StringCatalog.GetString(13028), minutes, GetUploadTime(uploader) % 60ul));
                     }
                 }
 
@@ -268,7 +268,7 @@ namespace UploadWorker
                 if (result != default(UploadResult))
                 {
                     sb = new StringBuilder();
-                    AppendFormat2(sb, StringCatalog.emWQ0dBQeG(13126), result.ToString());
+                    AppendFormat2(sb, StringCatalog.GetString(13126), result.ToString());
                     logWriter.Error(sb.ToString());
                 }
 
@@ -336,7 +336,7 @@ namespace UploadWorker
             // and 180 give 25 and then 75 more, for a total of 100. The cast truncates, so the
             // shares can sum to less than 100.
             completedPercent += (int)(100d * ((double)currentTask.Items[currentItemIndex].Duration / (double)totalDuration));
-            logWriter.Info(StringCatalog.emWQ0dBQeG(13194));
+            logWriter.Info(StringCatalog.GetString(13194));
             // This releases the wait loop in DoUpload, so it must come after completedPercent is
             // updated.
             SetEvent(uploadCompleteEvent);
@@ -349,7 +349,7 @@ namespace UploadWorker
             // than an EventArgs instance.
             if (UploadFinished != null)
             {
-                logWriter.Info(StringCatalog.emWQ0dBQeG(13282));
+                logWriter.Info(StringCatalog.GetString(13282));
                 RaiseUploadFinished(UploadFinished, null);
             }
         }

@@ -104,17 +104,17 @@ namespace Tests
         {
             var main = WithVideos("edit a.mp4", "edit b.mp4");
             Pick(main, 0);
-            Enter(main, "channelNameBox", "Title A");
+            Enter(main, "titleBox", "Title A");
             Enter(main, "descriptionBox", "Desc A");
-            Enter(main, "passwordBox", "alpha  beta");
+            Enter(main, "tagsBox", "alpha  beta");
             Enter(main, "categoryBox", 3);
-            Enter(main, "formatComboBox", 2);
+            Enter(main, "privacyBox", 2);
             Enter(main, "addCommentsBox", 1);
-            Enter(main, "qualityComboBox", 1);
+            Enter(main, "commentRatingBox", 1);
             UploadInfo a = Info(main, 0), b = Info(main, 1);
             Assert.Equal(new object[] { "Title A", "Desc A", "alpha,beta", 3, "denied moderated denied" }, new object[] { a.Title, a.Desc, a.Tags, a.Category, Perms(a) });
             Assert.Equal(new object[] { "edit b", null, null, 0, "allowed allowed allowed" }, new object[] { b.Title, b.Desc, b.Tags, b.Category, Perms(b) });
-            string[] boxes = { "channelNameBox", "descriptionBox", "passwordBox", "categoryBox", "formatComboBox", "addCommentsBox", "qualityComboBox" };
+            string[] boxes = { "titleBox", "descriptionBox", "tagsBox", "categoryBox", "privacyBox", "addCommentsBox", "commentRatingBox" };
             Func<string[]> shown = () => boxes.Select(n => Ui(() => Get(main, n) is ComboBox c ? c.SelectedIndex.ToString() : ((Control)Get(main, n)).Text)).ToArray();
             Pick(main, 1);
             Assert.Equal(new[] { "edit b", "", "", "0", "0", "0", "0" }, shown());
@@ -127,17 +127,17 @@ namespace Tests
         public void TagRulesRefuseOpenQuotesAndInvalidTagsAndReadTheShownTransportFormBack()
         {
             var main = WithVideos("tags.mp4");
-            Enter(main, "passwordBox", " one \"two words\"  three");
-            Assert.Equal("one \"two words\" three", Shown(main, "passwordBox"));
+            Enter(main, "tagsBox", " one \"two words\"  three");
+            Assert.Equal("one \"two words\" three", Shown(main, "tagsBox"));
             foreach (string refused in new[] { "four \"open", "g", "a<b", "c>d", "\"e,f\"", new string('x', 31) })
-                Enter(main, "passwordBox", refused);
+                Enter(main, "tagsBox", refused);
             Assert.Equal("one,two words,three", Info(main, 0).Tags);
-            Assert.NotEmpty(Ui(() => ((ToolTip)Get(main, "toolTip")).GetToolTip((Control)Get(main, "passwordBox"))));
-            Enter(main, "passwordBox", "one,two words,three");
-            Assert.Equal(new[] { "one \"two words\" three", "one,two words,three" }, new[] { Shown(main, "passwordBox"), Info(main, 0).Tags });
-            Enter(main, "passwordBox", new string('x', 30));
+            Assert.NotEmpty(Ui(() => ((ToolTip)Get(main, "toolTip")).GetToolTip((Control)Get(main, "tagsBox"))));
+            Enter(main, "tagsBox", "one,two words,three");
+            Assert.Equal(new[] { "one \"two words\" three", "one,two words,three" }, new[] { Shown(main, "tagsBox"), Info(main, 0).Tags });
+            Enter(main, "tagsBox", new string('x', 30));
             Assert.Equal(new string('x', 30), Info(main, 0).Tags);
-            Assert.Empty(Ui(() => ((ToolTip)Get(main, "toolTip")).GetToolTip((Control)Get(main, "passwordBox"))));
+            Assert.Empty(Ui(() => ((ToolTip)Get(main, "toolTip")).GetToolTip((Control)Get(main, "tagsBox"))));
             Close(main);
         }
 
@@ -146,11 +146,11 @@ namespace Tests
         {
             var main = WithVideos("rm a.mp4", "rm b.mp4", "rm c.mp4", "rm d.mp4");
             Pick(main, 1, 2);
-            Press(main, "actionButton");
+            Press(main, "removeButton");
             Assert.Equal(new[] { "rm a.mp4", "rm d.mp4" }, Rows(main).Select(r => Path.GetFileName(r[0])));
-            Menu(main, "moveDownMenuItem");
+            Menu(main, "selectAllMenuItem");
             Assert.Equal(2, Ui(() => List(main).SelectedItems.Count));
-            Menu(main, "moveUpMenuItem");
+            Menu(main, "clearListMenuItem");
             Assert.Empty(Rows(main));
             Close(main);
         }
@@ -193,12 +193,12 @@ namespace Tests
             var main = WithVideos("io a.mp4", "io b.mp4");
             string export = Path.Combine(Work, "export.txt"), import = Path.Combine(Work, "import.txt");
             WhenFiles(main, "saveFileDialog", export);
-            Menu(main, "itemsMenu");
+            Menu(main, "exportListMenuItem");
             Assert.Equal("#7038#7038", File.ReadAllText(export));
             string c = MakeVideo("io c.mp4"), d = MakeVideo("io d.mp4", 3);
             File.WriteAllLines(import, new[] { d, c, "", Rows(main)[0][0] });
             WhenFiles(main, "openFileDialog", import);
-            Menu(main, "addFilesMenuItem");
+            Menu(main, "importListMenuItem");
             Assert.Equal(new[] { new[] { d, "00:00:03" }, new[] { c, "00:00:01" } }, Rows(main));
             Close(main);
         }

@@ -88,7 +88,7 @@ namespace Tests
                 Action<Main> flat = m => Ui(() =>
                 {
                     Assert.False(((Label)Get(m, "themeValueLabel")).Visible || ((Label)Get(m, "themeDetailLabel")).Visible);
-                    foreach (string box in new[] { "channelNameBox", "descriptionBox", "passwordBox" })
+                    foreach (string box in new[] { "titleBox", "descriptionBox", "tagsBox" })
                         Assert.Equal(BorderStyle.None, ((TextBox)Get(m, box)).BorderStyle);
                 });
                 flat(main);
@@ -172,8 +172,8 @@ namespace Tests
                 Options(main, f => { F<ComboBox>(f, "cmbLanguage").SelectedIndex = 1; Press(F<Button>(f, "btnOK")); });
                 Action<Main> german = m => Ui(() =>
                 {
-                    Assert.Equal("Optionen", ((Button)Get(m, "saveButton")).Text);
-                    Assert.Equal("Öffentlich", ((ComboBox)Get(m, "formatComboBox")).Items[0]);
+                    Assert.Equal("Optionen", ((Button)Get(m, "optionsButton")).Text);
+                    Assert.Equal("Öffentlich", ((ComboBox)Get(m, "privacyBox")).Items[0]);
                     Assert.Equal("Autos & Fahrzeuge", ((ComboBox)Get(m, "categoryBox")).Items[1]);
                 });
                 german(main);

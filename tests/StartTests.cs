@@ -26,10 +26,10 @@ namespace Tests
                         Assert.False(string.IsNullOrEmpty(c.Text), c.Name);
                 }
                 Assert.Equal(15, ((ComboBox)Get(main, "categoryBox")).Items.Count);
-                Assert.Equal(3, ((ComboBox)Get(main, "formatComboBox")).Items.Count);
+                Assert.Equal(3, ((ComboBox)Get(main, "privacyBox")).Items.Count);
                 Assert.Equal(3, ((ComboBox)Get(main, "addCommentsBox")).Items.Count);
-                Assert.Equal(2, ((ComboBox)Get(main, "qualityComboBox")).Items.Count);
-                Assert.Equal("Public", ((ComboBox)Get(main, "formatComboBox")).Text);
+                Assert.Equal(2, ((ComboBox)Get(main, "commentRatingBox")).Items.Count);
+                Assert.Equal("Public", ((ComboBox)Get(main, "privacyBox")).Text);
             });
             Close(main);
         }

@@ -31,10 +31,10 @@ namespace Tests
                 list.Items[list.Items.Count - 1].Selected = true;
             });
             if (title != null)
-                Enter(main, "channelNameBox", title);
+                Enter(main, "titleBox", title);
             if (tags != null)
-                Enter(main, "passwordBox", tags);
-            Enter(main, "formatComboBox", privacy);
+                Enter(main, "tagsBox", tags);
+            Enter(main, "privacyBox", privacy);
         }
 
         private static string BigVideo(string name, int padding)

@@ -216,8 +216,8 @@ namespace FreeYouTubeUploader
             LoadLanguages();
 
             addCommentsBox.SelectedIndex = 0;
-            formatComboBox.SelectedIndex = 0;
-            qualityComboBox.SelectedIndex = 0;
+            privacyBox.SelectedIndex = 0;
+            commentRatingBox.SelectedIndex = 0;
 
             toolTip = new ToolTip(components);
             hintToolTip = new ToolTip();

@@ -7,41 +7,41 @@ namespace FreeYouTubeUploader
 			this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Main));
 			this.fileListMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
-			this.addMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.menuSeparator1 = new System.Windows.Forms.ToolStripSeparator();
-			this.moveDownMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.exportMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.moveUpMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.menuSeparator2 = new System.Windows.Forms.ToolStripSeparator();
-			this.itemsMenu = new System.Windows.Forms.ToolStripMenuItem();
 			this.addFilesMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.menuSeparator1 = new System.Windows.Forms.ToolStripSeparator();
+			this.selectAllMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.removeMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.clearListMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.menuSeparator2 = new System.Windows.Forms.ToolStripSeparator();
+			this.exportListMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.importListMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.noOpMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.restartMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.fileListView = new DVDVideoSoft.Controls.SkinListView();
 			this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
-			this.passwordBox = new System.Windows.Forms.TextBox();
+			this.tagsBox = new System.Windows.Forms.TextBox();
 			this.label1 = new System.Windows.Forms.Label();
 			this.descriptionBox = new System.Windows.Forms.TextBox();
 			this.label2 = new System.Windows.Forms.Label();
-			this.channelNameBox = new System.Windows.Forms.TextBox();
+			this.titleBox = new System.Windows.Forms.TextBox();
 			this.label3 = new System.Windows.Forms.Label();
 			this.label4 = new System.Windows.Forms.Label();
-			this.saveButton = new System.Windows.Forms.Button();
+			this.optionsButton = new System.Windows.Forms.Button();
 			this.themeDetailLabel = new System.Windows.Forms.Label();
-			this.formatComboBox = new System.Windows.Forms.ComboBox();
+			this.privacyBox = new System.Windows.Forms.ComboBox();
 			this.addCommentsBox = new System.Windows.Forms.ComboBox();
-			this.qualityComboBox = new System.Windows.Forms.ComboBox();
+			this.commentRatingBox = new System.Windows.Forms.ComboBox();
 			this.categoryBox = new System.Windows.Forms.ComboBox();
 			this.label5 = new System.Windows.Forms.Label();
 			this.label6 = new System.Windows.Forms.Label();
 			this.themeValueLabel = new System.Windows.Forms.Label();
 			this.label7 = new System.Windows.Forms.Label();
-			this.checkButton = new System.Windows.Forms.Button();
+			this.loginButton = new System.Windows.Forms.Button();
 			this.moveUpButton = new System.Windows.Forms.Button();
-			this.actionButton = new System.Windows.Forms.Button();
+			this.removeButton = new System.Windows.Forms.Button();
 			this.moveDownButton = new System.Windows.Forms.Button();
-			this.clearAllButton = new System.Windows.Forms.Button();
+			this.uploadButton = new System.Windows.Forms.Button();
 			this.addFilesButton = new System.Windows.Forms.Button();
 			this.saveFileDialog = new System.Windows.Forms.SaveFileDialog();
 			this.openFileDialog = new System.Windows.Forms.OpenFileDialog();
@@ -54,65 +54,65 @@ namespace FreeYouTubeUploader
 			// fileListMenu
 			// 
 			this.fileListMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.addMenuItem,
-            this.menuSeparator1,
-            this.moveDownMenuItem,
-            this.exportMenuItem,
-            this.moveUpMenuItem,
-            this.menuSeparator2,
-            this.itemsMenu,
             this.addFilesMenuItem,
+            this.menuSeparator1,
+            this.selectAllMenuItem,
+            this.removeMenuItem,
+            this.clearListMenuItem,
+            this.menuSeparator2,
+            this.exportListMenuItem,
+            this.importListMenuItem,
             this.noOpMenuItem,
             this.restartMenuItem});
 			this.fileListMenu.Name = "eCVGNUinR";
 			resources.ApplyResources(this.fileListMenu, "eCVGNUinR");
 			this.fileListMenu.Opening += new System.ComponentModel.CancelEventHandler(this.OnItemsMenuOpening);
 			// 
-			// addMenuItem
+			// addFilesMenuItem
 			// 
-			this.addMenuItem.Name = "WZWY5OFUUh";
-			resources.ApplyResources(this.addMenuItem, "WZWY5OFUUh");
-			this.addMenuItem.Click += new System.EventHandler(this.HandleAddFiles);
+			this.addFilesMenuItem.Name = "WZWY5OFUUh";
+			resources.ApplyResources(this.addFilesMenuItem, "WZWY5OFUUh");
+			this.addFilesMenuItem.Click += new System.EventHandler(this.HandleAddFiles);
 			// 
 			// menuSeparator1
 			// 
 			this.menuSeparator1.Name = "TYKYfYDUkN";
 			resources.ApplyResources(this.menuSeparator1, "TYKYfYDUkN");
 			// 
-			// moveDownMenuItem
+			// selectAllMenuItem
 			// 
-			this.moveDownMenuItem.Name = "RMyYTtUf6B";
-			resources.ApplyResources(this.moveDownMenuItem, "RMyYTtUf6B");
-			this.moveDownMenuItem.Click += new System.EventHandler(this.CheckAllItems);
+			this.selectAllMenuItem.Name = "RMyYTtUf6B";
+			resources.ApplyResources(this.selectAllMenuItem, "RMyYTtUf6B");
+			this.selectAllMenuItem.Click += new System.EventHandler(this.CheckAllItems);
 			// 
-			// exportMenuItem
+			// removeMenuItem
 			// 
-			this.exportMenuItem.Name = "QyiY0eKf9y";
-			resources.ApplyResources(this.exportMenuItem, "QyiY0eKf9y");
-			this.exportMenuItem.Click += new System.EventHandler(this.OnRemoveSelectedClick);
+			this.removeMenuItem.Name = "QyiY0eKf9y";
+			resources.ApplyResources(this.removeMenuItem, "QyiY0eKf9y");
+			this.removeMenuItem.Click += new System.EventHandler(this.OnRemoveSelectedClick);
 			// 
-			// moveUpMenuItem
+			// clearListMenuItem
 			// 
-			this.moveUpMenuItem.Name = "vsyY9vVGeA";
-			resources.ApplyResources(this.moveUpMenuItem, "vsyY9vVGeA");
-			this.moveUpMenuItem.Click += new System.EventHandler(this.OnRefreshProgress);
+			this.clearListMenuItem.Name = "vsyY9vVGeA";
+			resources.ApplyResources(this.clearListMenuItem, "vsyY9vVGeA");
+			this.clearListMenuItem.Click += new System.EventHandler(this.OnRefreshProgress);
 			// 
 			// menuSeparator2
 			// 
 			this.menuSeparator2.Name = "H9tYGsyy6A";
 			resources.ApplyResources(this.menuSeparator2, "H9tYGsyy6A");
 			// 
-			// itemsMenu
+			// exportListMenuItem
 			// 
-			this.itemsMenu.Name = "Dx3YmP55Rh";
-			resources.ApplyResources(this.itemsMenu, "Dx3YmP55Rh");
-			this.itemsMenu.Click += new System.EventHandler(this.ExportListToFile);
+			this.exportListMenuItem.Name = "Dx3YmP55Rh";
+			resources.ApplyResources(this.exportListMenuItem, "Dx3YmP55Rh");
+			this.exportListMenuItem.Click += new System.EventHandler(this.ExportListToFile);
 			// 
-			// addFilesMenuItem
+			// importListMenuItem
 			// 
-			this.addFilesMenuItem.Name = "Um7YbuvSMi";
-			resources.ApplyResources(this.addFilesMenuItem, "Um7YbuvSMi");
-			this.addFilesMenuItem.Click += new System.EventHandler(this.OnAddFilesClicked);
+			this.importListMenuItem.Name = "Um7YbuvSMi";
+			resources.ApplyResources(this.importListMenuItem, "Um7YbuvSMi");
+			this.importListMenuItem.Click += new System.EventHandler(this.OnAddFilesClicked);
 			// 
 			// noOpMenuItem
 			// 
@@ -148,12 +148,12 @@ namespace FreeYouTubeUploader
 			// 
 			resources.ApplyResources(this.columnHeader1, "S4YYNjH73E");
 			// 
-			// passwordBox
+			// tagsBox
 			// 
-			resources.ApplyResources(this.passwordBox, "xrfYSVwcvU");
-			this.passwordBox.Name = "xrfYSVwcvU";
-			this.passwordBox.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.OnTagsKeyPress);
-			this.passwordBox.Leave += new System.EventHandler(this.OnTagsChanged);
+			resources.ApplyResources(this.tagsBox, "xrfYSVwcvU");
+			this.tagsBox.Name = "xrfYSVwcvU";
+			this.tagsBox.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.OnTagsKeyPress);
+			this.tagsBox.Leave += new System.EventHandler(this.OnTagsChanged);
 			// 
 			// label1
 			// 
@@ -173,11 +173,11 @@ namespace FreeYouTubeUploader
 			this.label2.BackColor = System.Drawing.Color.Transparent;
 			this.label2.Name = "DXcYvnXbA6";
 			// 
-			// channelNameBox
+			// titleBox
 			// 
-			resources.ApplyResources(this.channelNameBox, "eqjYUoS5sH");
-			this.channelNameBox.Name = "eqjYUoS5sH";
-			this.channelNameBox.Leave += new System.EventHandler(this.OnTitleChanged);
+			resources.ApplyResources(this.titleBox, "eqjYUoS5sH");
+			this.titleBox.Name = "eqjYUoS5sH";
+			this.titleBox.Leave += new System.EventHandler(this.OnTitleChanged);
 			// 
 			// label3
 			// 
@@ -191,11 +191,11 @@ namespace FreeYouTubeUploader
 			this.label4.BackColor = System.Drawing.Color.Transparent;
 			this.label4.Name = "MpDYIqTXyS";
 			// 
-			// saveButton
+			// optionsButton
 			// 
-			resources.ApplyResources(this.saveButton, "CkkYWvms9G");
-			this.saveButton.Name = "CkkYWvms9G";
-			this.saveButton.Click += new System.EventHandler(this.SaveSettings);
+			resources.ApplyResources(this.optionsButton, "CkkYWvms9G");
+			this.optionsButton.Name = "CkkYWvms9G";
+			this.optionsButton.Click += new System.EventHandler(this.SaveSettings);
 			// 
 			// themeDetailLabel
 			// 
@@ -203,17 +203,17 @@ namespace FreeYouTubeUploader
 			resources.ApplyResources(this.themeDetailLabel, "U04Yu6Jvc3");
 			this.themeDetailLabel.Name = "U04Yu6Jvc3";
 			// 
-			// formatComboBox
+			// privacyBox
 			// 
-			this.formatComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.formatComboBox.FormattingEnabled = true;
-			this.formatComboBox.Items.AddRange(new object[] {
+			this.privacyBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.privacyBox.FormattingEnabled = true;
+			this.privacyBox.Items.AddRange(new object[] {
             resources.GetString("Fn4YraIrxB.Items"),
             resources.GetString("Fn4YraIrxB.Items1"),
             resources.GetString("Fn4YraIrxB.Items2")});
-			resources.ApplyResources(this.formatComboBox, "Fn4YraIrxB");
-			this.formatComboBox.Name = "Fn4YraIrxB";
-			this.formatComboBox.Leave += new System.EventHandler(this.OnListingChanged);
+			resources.ApplyResources(this.privacyBox, "Fn4YraIrxB");
+			this.privacyBox.Name = "Fn4YraIrxB";
+			this.privacyBox.Leave += new System.EventHandler(this.OnListingChanged);
 			// 
 			// addCommentsBox
 			// 
@@ -227,16 +227,16 @@ namespace FreeYouTubeUploader
 			this.addCommentsBox.Name = "mmIYV07fbL";
 			this.addCommentsBox.Leave += new System.EventHandler(this.OnCommentsChanged);
 			// 
-			// qualityComboBox
+			// commentRatingBox
 			// 
-			this.qualityComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.qualityComboBox.FormattingEnabled = true;
-			this.qualityComboBox.Items.AddRange(new object[] {
+			this.commentRatingBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.commentRatingBox.FormattingEnabled = true;
+			this.commentRatingBox.Items.AddRange(new object[] {
             resources.GetString("euEYBl8ZZ6.Items"),
             resources.GetString("euEYBl8ZZ6.Items1")});
-			resources.ApplyResources(this.qualityComboBox, "euEYBl8ZZ6");
-			this.qualityComboBox.Name = "euEYBl8ZZ6";
-			this.qualityComboBox.Leave += new System.EventHandler(this.OnRatingChanged);
+			resources.ApplyResources(this.commentRatingBox, "euEYBl8ZZ6");
+			this.commentRatingBox.Name = "euEYBl8ZZ6";
+			this.commentRatingBox.Leave += new System.EventHandler(this.OnRatingChanged);
 			// 
 			// categoryBox
 			// 
@@ -270,11 +270,11 @@ namespace FreeYouTubeUploader
 			resources.ApplyResources(this.label7, "MaTYyCcrVF");
 			this.label7.Name = "MaTYyCcrVF";
 			// 
-			// checkButton
+			// loginButton
 			// 
-			resources.ApplyResources(this.checkButton, "a9RYoRtm9v");
-			this.checkButton.Name = "a9RYoRtm9v";
-			this.checkButton.Click += new System.EventHandler(this.OnCheckRequested);
+			resources.ApplyResources(this.loginButton, "a9RYoRtm9v");
+			this.loginButton.Name = "a9RYoRtm9v";
+			this.loginButton.Click += new System.EventHandler(this.OnCheckRequested);
 			// 
 			// moveUpButton
 			// 
@@ -282,11 +282,11 @@ namespace FreeYouTubeUploader
 			this.moveUpButton.Name = "VSkYKnLEyB";
 			this.moveUpButton.Click += new System.EventHandler(this.OnRemoveSelectedClicked);
 			// 
-			// actionButton
+			// removeButton
 			// 
-			resources.ApplyResources(this.actionButton, "LdJYH8sPWI");
-			this.actionButton.Name = "LdJYH8sPWI";
-			this.actionButton.Click += new System.EventHandler(this.OnRemoveSelectedClick);
+			resources.ApplyResources(this.removeButton, "LdJYH8sPWI");
+			this.removeButton.Name = "LdJYH8sPWI";
+			this.removeButton.Click += new System.EventHandler(this.OnRemoveSelectedClick);
 			// 
 			// moveDownButton
 			// 
@@ -294,11 +294,11 @@ namespace FreeYouTubeUploader
 			this.moveDownButton.Name = "sZ6YPTgwrU";
 			this.moveDownButton.Click += new System.EventHandler(this.OnMoveSelectedItems);
 			// 
-			// clearAllButton
+			// uploadButton
 			// 
-			resources.ApplyResources(this.clearAllButton, "MoFYMuE4Dg");
-			this.clearAllButton.Name = "MoFYMuE4Dg";
-			this.clearAllButton.Click += new System.EventHandler(this.ConfirmUploadsBeforeExit);
+			resources.ApplyResources(this.uploadButton, "MoFYMuE4Dg");
+			this.uploadButton.Name = "MoFYMuE4Dg";
+			this.uploadButton.Click += new System.EventHandler(this.ConfirmUploadsBeforeExit);
 			// 
 			// addFilesButton
 			// 
@@ -327,22 +327,22 @@ namespace FreeYouTubeUploader
 			this.BackColor = System.Drawing.SystemColors.Control;
 			this.Controls.Add(this.fileListView);
 			this.Controls.Add(this.moveDownButton);
-			this.Controls.Add(this.clearAllButton);
+			this.Controls.Add(this.uploadButton);
 			this.Controls.Add(this.moveUpButton);
 			this.Controls.Add(this.addFilesButton);
-			this.Controls.Add(this.saveButton);
-			this.Controls.Add(this.actionButton);
+			this.Controls.Add(this.optionsButton);
+			this.Controls.Add(this.removeButton);
 			this.Controls.Add(this.themeDetailLabel);
 			this.Controls.Add(this.themeValueLabel);
-			this.Controls.Add(this.checkButton);
-			this.Controls.Add(this.channelNameBox);
+			this.Controls.Add(this.loginButton);
+			this.Controls.Add(this.titleBox);
 			this.Controls.Add(this.label1);
-			this.Controls.Add(this.passwordBox);
+			this.Controls.Add(this.tagsBox);
 			this.Controls.Add(this.addCommentsBox);
-			this.Controls.Add(this.qualityComboBox);
+			this.Controls.Add(this.commentRatingBox);
 			this.Controls.Add(this.descriptionBox);
 			this.Controls.Add(this.label4);
-			this.Controls.Add(this.formatComboBox);
+			this.Controls.Add(this.privacyBox);
 			this.Controls.Add(this.label2);
 			this.Controls.Add(this.label5);
 			this.Controls.Add(this.label7);

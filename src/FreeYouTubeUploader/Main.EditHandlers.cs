@@ -57,7 +57,7 @@ namespace FreeYouTubeUploader
                 // so the re-raised event ends after one pass.
                 if (string.Compare(text, escaped) != 0)
                 {
-                    channelNameBox.Text = escaped;
+                    titleBox.Text = escaped;
                 }
 
                 string eng = Encoding.UTF8.GetString(Encoding.UTF8.GetBytes(escaped));
@@ -88,7 +88,7 @@ namespace FreeYouTubeUploader
             VideoCanBeListed permSelf = new VideoCanBeListed();
             // Index order is allowed, unlisted, denied; any other index, such as -1 for no
             // selection, leaves the new permission at its default value.
-            int permInt = formatComboBox.SelectedIndex;
+            int permInt = privacyBox.SelectedIndex;
             switch (permInt)
             {
                 case 0:
@@ -143,7 +143,7 @@ namespace FreeYouTubeUploader
             }
 
             UsersCanRateVideoComments permSelf = new UsersCanRateVideoComments();
-            int permInt = qualityComboBox.SelectedIndex;
+            int permInt = commentRatingBox.SelectedIndex;
             // Only two choices here: allowed, then denied.
             switch (permInt)
             {
@@ -162,12 +162,12 @@ namespace FreeYouTubeUploader
         {
             // Passing null clears the tooltip, so it is shown only while the tags need a hint.
             string text = show ? privacyDescriptions : null;
-            toolTip.SetToolTip(passwordBox, text);
+            toolTip.SetToolTip(tagsBox, text);
 
             if (text != null)
             {
                 // Placed just under the tags box and shown for two seconds.
-                toolTip.Show(toolTip.GetToolTip(passwordBox), this, passwordBox.Left + 3, passwordBox.Top + passwordBox.Height + 24, 2000);
+                toolTip.Show(toolTip.GetToolTip(tagsBox), this, tagsBox.Left + 3, tagsBox.Top + tagsBox.Height + 24, 2000);
             }
         }
 
@@ -187,7 +187,7 @@ namespace FreeYouTubeUploader
             // A comma is swallowed, not typed, and brings up the hint on tag format.
             e.Handled = e.KeyChar == ',';
 
-            IList<string> tokensNew = YouTubeHelper.TokenizeTags(passwordBox.Text);
+            IList<string> tokensNew = YouTubeHelper.TokenizeTags(tagsBox.Text);
             // A null token list means the current text could not be split into tags.
             bool empty = tokensNew == null;
 
@@ -196,28 +196,28 @@ namespace FreeYouTubeUploader
 
         private void OnTagsChanged(object sender, EventArgs e)
         {
-            if (passwordBox.Text != string.Empty)
+            if (tagsBox.Text != string.Empty)
             {
                 // Empty text skips validation so that clearing the box is allowed.
-                List<string> invalidTags = YouTubeHelper.CheckTags(passwordBox.Text.Trim());
+                List<string> invalidTags = YouTubeHelper.CheckTags(tagsBox.Text.Trim());
                 UpdateTooltip(invalidTags.Count > 0);
                 if (invalidTags.Count > 0)
                 {
-                    passwordBox.Focus();
+                    tagsBox.Focus();
                     return;
                 }
             }
 
-            IList<string> tokens = YouTubeHelper.TokenizeTags(passwordBox.Text.Trim());
+            IList<string> tokens = YouTubeHelper.TokenizeTags(tagsBox.Text.Trim());
             if (tokens == null)
             {
-                passwordBox.Focus();
+                tagsBox.Focus();
                 return;
             }
 
             // Writes back the normalised tag string; this re-raises the event, which then sees an
             // already normalised list.
-            passwordBox.Text = YouTubeHelper.MakeTagsString(tokens);
+            tagsBox.Text = YouTubeHelper.MakeTagsString(tokens);
 
             UploadInfo uploadInfo = GetUploadInfoFromView();
             if (uploadInfo != null)
@@ -262,12 +262,12 @@ namespace FreeYouTubeUploader
 
         private void OnItemsMenuOpening(object sender, CancelEventArgs e)
         {
-            // Export is enabled only when exactly one item is selected, although ExportListToFile
-            // writes every item.
-            exportMenuItem.Enabled = (fileListView.SelectedItems.Count == 1);
-            itemsMenu.Enabled = (fileListView.Items.Count > 0);
-            moveUpMenuItem.Enabled = itemsMenu.Enabled;
-            moveDownMenuItem.Enabled = itemsMenu.Enabled;
+            // Remove is enabled only when exactly one item is selected; Export list, Clear list
+            // and Select all whenever the list has items.
+            removeMenuItem.Enabled = (fileListView.SelectedItems.Count == 1);
+            exportListMenuItem.Enabled = (fileListView.Items.Count > 0);
+            clearListMenuItem.Enabled = exportListMenuItem.Enabled;
+            selectAllMenuItem.Enabled = exportListMenuItem.Enabled;
         }
 
         private void OnRefreshProgress(object sender, EventArgs e)

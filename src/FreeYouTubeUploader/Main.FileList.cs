@@ -151,16 +151,16 @@ namespace FreeYouTubeUploader
 			// the permission boxes keep their last values.
 			if (info == null)
 			{
-				passwordBox.Text = string.Empty;
+				tagsBox.Text = string.Empty;
 				descriptionBox.Text = string.Empty;
-				channelNameBox.Text = string.Empty;
+				titleBox.Text = string.Empty;
 				categoryBox.SelectedIndex = 0;
 				return;
 			}
 
-			channelNameBox.Text = info.Title;
+			titleBox.Text = info.Title;
 			descriptionBox.Text = info.Desc;
-			passwordBox.Text = info.Tags;
+			tagsBox.Text = info.Tags;
 			categoryBox.SelectedIndex = info.Category;
 
 			if (info.Permissions == null)
@@ -174,20 +174,20 @@ namespace FreeYouTubeUploader
 				{
 					// Each box is set only when it holds every option the index maps to, so a box
 					// that is not yet filled is left alone.
-					if (formatComboBox.Items.Count > 2)
+					if (privacyBox.Items.Count > 2)
 					{
 						if (perm.IsValueEqual(VideoCanBeListed.PermissionAllowed))
 						{
-							formatComboBox.SelectedIndex = 0;
+							privacyBox.SelectedIndex = 0;
 						}
 						else if (perm.IsValueEqual(VideoCanBeListed.PermissionUnlisted))
 						{
-							formatComboBox.SelectedIndex = 1;
+							privacyBox.SelectedIndex = 1;
 						}
 						else
 						{
 							// Any value other than allowed or unlisted maps to the third entry.
-							formatComboBox.SelectedIndex = 2;
+							privacyBox.SelectedIndex = 2;
 						}
 					}
 				}
@@ -211,15 +211,15 @@ namespace FreeYouTubeUploader
 				}
 				else if (perm.IsNameEqual(UsersCanRateVideoComments.PermissionName))
 				{
-					if (qualityComboBox.Items.Count > 1)
+					if (commentRatingBox.Items.Count > 1)
 					{
 						if (perm.IsValueEqual(UsersCanRateVideoComments.PermissionAllowed))
 						{
-							qualityComboBox.SelectedIndex = 0;
+							commentRatingBox.SelectedIndex = 0;
 						}
 						else
 						{
-							qualityComboBox.SelectedIndex = 1;
+							commentRatingBox.SelectedIndex = 1;
 						}
 					}
 				}
@@ -250,8 +250,8 @@ namespace FreeYouTubeUploader
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void UpdateButtonStates()
 		{
-			actionButton.Enabled = (fileListView.SelectedIndices.Count > 0);
-			clearAllButton.Enabled = (fileListView.Items.Count > 0);
+			removeButton.Enabled = (fileListView.SelectedIndices.Count > 0);
+			uploadButton.Enabled = (fileListView.Items.Count > 0);
 			moveDownButton.Enabled = fileListView.Items.Count > 1 && fileListView.SelectedItems.Count == 1;
 			moveUpButton.Enabled = moveDownButton.Enabled;
 

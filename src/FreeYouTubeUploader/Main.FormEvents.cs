@@ -111,7 +111,7 @@ namespace FreeYouTubeUploader
             StringBuilder sbPrivacyTip = new StringBuilder();
             ToolTipTextHelper.Add(sbPrivacyTip, "PrivacyTypePublic", StringResources.VideoPrivacyPublicDescription, StringResources.VideoPrivacyUnlistedDescription, StringResources.VideoPrivacyPrivateDescription);
 
-            hintToolTip.SetToolTip(formatComboBox, sbPrivacyTip.ToString());
+            hintToolTip.SetToolTip(privacyBox, sbPrivacyTip.ToString());
 
             progressForm.SetCaptionBase((string)resourceManager.GetObject("SendingFiles"), true);
 
@@ -335,9 +335,9 @@ namespace FreeYouTubeUploader
         {
             // Removes the default-button highlight from the action button whenever it is not the
             // form's accept button.
-            if (AcceptButton != actionButton)
+            if (AcceptButton != removeButton)
             {
-                actionButton.NotifyDefault(false);
+                removeButton.NotifyDefault(false);
             }
         }
         #endregion

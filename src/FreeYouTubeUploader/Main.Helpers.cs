@@ -24,7 +24,7 @@ namespace FreeYouTubeUploader
             if (themeLoader != null) {
                 // All four boxes follow the theme together: no border in a borderless theme, a 3D
                 // border otherwise.
-                descriptionBox.BorderStyle = fileListView.BorderStyle = passwordBox.BorderStyle = channelNameBox.BorderStyle = (themeLoader.IsBorderless) ? BorderStyle.None : BorderStyle.Fixed3D;
+                descriptionBox.BorderStyle = fileListView.BorderStyle = tagsBox.BorderStyle = titleBox.BorderStyle = (themeLoader.IsBorderless) ? BorderStyle.None : BorderStyle.Fixed3D;
 
                 // The form is adjusted only after initialization; before that the initializer has
                 // nothing to adjust yet.

@@ -31,8 +31,8 @@ namespace FreeYouTubeUploader
             private int layoutStep;
 
             /// <summary>
-            /// Records the starting X position and width of the channel name box, the description
-            /// box and the password box, keyed by control Name, so later layout passes can
+            /// Records the starting X position and width of the title box, the description box and
+            /// the tags box, keyed by control Name, so later layout passes can
             /// measure from the original geometry instead of from positions already moved. Two
             /// controls that share a Name would overwrite each other's entries here.
             /// </summary>
@@ -54,12 +54,12 @@ namespace FreeYouTubeUploader
                 // The indexer assignment adds or replaces the entry, so calling Init again
                 // overwrites the recorded values with the current ones rather than throwing on a
                 // duplicate key.
-                initialPositions[((Main)mainForm).channelNameBox.Name] = ((Main)mainForm).channelNameBox.Location.X;
-                initialDimensionsWidth[((Main)mainForm).channelNameBox.Name] = ((Main)mainForm).channelNameBox.Width;
+                initialPositions[((Main)mainForm).titleBox.Name] = ((Main)mainForm).titleBox.Location.X;
+                initialDimensionsWidth[((Main)mainForm).titleBox.Name] = ((Main)mainForm).titleBox.Width;
                 initialPositions[((Main)mainForm).descriptionBox.Name] = ((Main)mainForm).descriptionBox.Location.X;
                 initialDimensionsWidth[((Main)mainForm).descriptionBox.Name] = ((Main)mainForm).descriptionBox.Width;
-                initialPositions[((Main)mainForm).passwordBox.Name] = ((Main)mainForm).passwordBox.Location.X;
-                initialDimensionsWidth[((Main)mainForm).passwordBox.Name] = ((Main)mainForm).passwordBox.Width;
+                initialPositions[((Main)mainForm).tagsBox.Name] = ((Main)mainForm).tagsBox.Location.X;
+                initialDimensionsWidth[((Main)mainForm).tagsBox.Name] = ((Main)mainForm).tagsBox.Width;
             }
         }
 

@@ -144,9 +144,9 @@ namespace FreeYouTubeUploader
 
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.ComboBox categoryBox;
-        private System.Windows.Forms.TextBox passwordBox;
+        private System.Windows.Forms.TextBox tagsBox;
         private System.Windows.Forms.TextBox descriptionBox;
-        private System.Windows.Forms.TextBox channelNameBox;
+        private System.Windows.Forms.TextBox titleBox;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.Label label3;
@@ -154,21 +154,21 @@ namespace FreeYouTubeUploader
         private System.Windows.Forms.Label themeValueLabel;
         private System.Windows.Forms.Label themeDetailLabel;
         private System.Windows.Forms.Button addFilesButton;
-        private System.Windows.Forms.Button saveButton;
-        private System.Windows.Forms.Button clearAllButton;
-        private System.Windows.Forms.Button actionButton;
-        private System.Windows.Forms.Button checkButton;
+        private System.Windows.Forms.Button optionsButton;
+        private System.Windows.Forms.Button uploadButton;
+        private System.Windows.Forms.Button removeButton;
+        private System.Windows.Forms.Button loginButton;
         private System.Windows.Forms.Timer secondaryTimer;
         private System.Windows.Forms.OpenFileDialog inputFileDialog;
         private System.Windows.Forms.Label label5;
-        private System.Windows.Forms.ComboBox formatComboBox;
+        private System.Windows.Forms.ComboBox privacyBox;
         private System.Windows.Forms.ContextMenuStrip fileListMenu;
-        private System.Windows.Forms.ToolStripMenuItem addMenuItem;
-        private System.Windows.Forms.ToolStripSeparator menuSeparator1;
-        private System.Windows.Forms.ToolStripMenuItem exportMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem moveUpMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem itemsMenu;
         private System.Windows.Forms.ToolStripMenuItem addFilesMenuItem;
+        private System.Windows.Forms.ToolStripSeparator menuSeparator1;
+        private System.Windows.Forms.ToolStripMenuItem removeMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem clearListMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem exportListMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem importListMenuItem;
         private System.Windows.Forms.SaveFileDialog saveFileDialog;
         private System.Windows.Forms.OpenFileDialog openFileDialog;
         private System.Windows.Forms.Button moveUpButton;
@@ -177,13 +177,13 @@ namespace FreeYouTubeUploader
         private DVDVideoSoft.Controls.SkinListView fileListView;
         private System.Windows.Forms.ColumnHeader columnHeader1;
         private System.Windows.Forms.ColumnHeader columnHeader2;
-        private System.Windows.Forms.ToolStripMenuItem moveDownMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem selectAllMenuItem;
         private System.Windows.Forms.Timer pollTimer;
         private System.Windows.Forms.ToolStripMenuItem noOpMenuItem;
         private System.Windows.Forms.ToolStripMenuItem restartMenuItem;
         private System.Windows.Forms.Label label6;
         private System.Windows.Forms.ComboBox addCommentsBox;
-        private System.Windows.Forms.ComboBox qualityComboBox;
+        private System.Windows.Forms.ComboBox commentRatingBox;
         private System.Windows.Forms.Label label7;
 
         /// <summary>

@@ -115,8 +115,8 @@ namespace Tests
             Assert.False(string.IsNullOrEmpty(stored));
             Assert.DoesNotContain("secret", stored);
             main = NewMain(false);
-            Assert.Equal("user", Get(main, "pendingFileName"));
-            Assert.Equal("secret", Get(main, "selectedFolder"));
+            Assert.Equal("user", Get(main, "userName"));
+            Assert.Equal("secret", Get(main, "password"));
             Close(main);
         }
 

@@ -161,7 +161,7 @@ namespace FreeYouTubeUploader
         private void UpdateTooltip(bool show)
         {
             // Passing null clears the tooltip, so it is shown only while the tags need a hint.
-            string text = show ? privacyDescriptions : null;
+            string text = show ? tagsHint : null;
             toolTip.SetToolTip(tagsBox, text);
 
             if (text != null)
@@ -256,7 +256,7 @@ namespace FreeYouTubeUploader
 
             fileListView.EndUpdate();
             fileListView.Focus();
-            formInitializer.Adjust();
+            layoutAdjuster.Adjust();
             UpdateSelection();
         }
 
@@ -273,7 +273,7 @@ namespace FreeYouTubeUploader
         private void OnRefreshProgress(object sender, EventArgs e)
         {
             fileListView.Items.Clear();
-            formInitializer.Adjust();
+            layoutAdjuster.Adjust();
             UpdateSelection();
         }
 

@@ -293,7 +293,7 @@ namespace FreeYouTubeUploader
 			themeDetailLabel.Visible = themeValueLabel.Visible;
 			// Called after the visibility changes so the layout takes the shown or hidden labels
 			// into account.
-			formInitializer.Adjust();
+			layoutAdjuster.Adjust();
 		}
 
 		//=============================================================================

@@ -33,9 +33,9 @@ namespace FreeYouTubeUploader
                 fileListView.Columns[1].Width = (int)(graphics.MeasureString("ColumnWidthSample", fileListView.Font).Width * 1.3);
             fileListView.Columns[0].Width = fileListView.Width - fileListView.Columns[1].Width - 4;
 
-            if (!formInitializer.Initialized)
+            if (!layoutAdjuster.Initialized)
             {
-                formInitializer.Init(this);
+                layoutAdjuster.Init(this);
             }
 
             currentTheme = registry.GetValue(DvsMain.CurrentTheme_RN, DvsMain.DefaultThemeId);
@@ -104,7 +104,7 @@ namespace FreeYouTubeUploader
             StringBuilder sbTip = new StringBuilder();
             ToolTipTextHelper.Add(sbTip, "FileListTip", CommonData.FileListTipTitle, CommonData.FileListTipDragAndDrop, CommonData.FileListTipAddButton);
 
-            privacyDescriptions = sbTip.ToString();
+            tagsHint = sbTip.ToString();
 
             toolTip.ToolTipTitle = CommonData.Hint;
 
@@ -166,10 +166,10 @@ namespace FreeYouTubeUploader
         {
             UploadResultsHelper.RefreshUploadResults(uploadResults);
 
-            // Keeps asking for upload settings until both the pending file name and the selected
-            // folder are non-empty; if the user cancels the request, the whole exit confirmation
-            // is abandoned and no results or shutdown offer are shown.
-            while (string.IsNullOrEmpty(pendingFileName) || string.IsNullOrEmpty(selectedFolder))
+            // Keeps asking for a login until both the user name and the password are non-empty; if
+            // the user cancels the login, the whole upload is abandoned and no results or shutdown
+            // offer are shown.
+            while (string.IsNullOrEmpty(userName) || string.IsNullOrEmpty(password))
             {
                 if (!CheckUserLogin())
                 {
@@ -304,7 +304,7 @@ namespace FreeYouTubeUploader
                 fileListView.Items[fileListView.Items.Count - 1].Focused = true;
                 fileListView.EnsureVisible(fileListView.Items.Count - 1);
 
-                formInitializer.Adjust();
+                layoutAdjuster.Adjust();
             }
 		}
 

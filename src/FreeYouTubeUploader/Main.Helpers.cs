@@ -28,8 +28,8 @@ namespace FreeYouTubeUploader
 
                 // The form is adjusted only after initialization; before that the initializer has
                 // nothing to adjust yet.
-                if (formInitializer.Initialized) {
-                    formInitializer.Adjust(themeLoader.IsBorderless, true);
+                if (layoutAdjuster.Initialized) {
+                    layoutAdjuster.Adjust(themeLoader.IsBorderless, true);
                 }
 
                 base.SetTheme(createBackgrounds);

@@ -109,7 +109,7 @@ namespace FreeYouTubeUploader
         /// <summary>
         /// The username string for login with
         /// </summary>
-        private string pendingFileName = null;
+        private string userName = null;
 
         /// <summary>
         /// The account name (mail) the user is logged in
@@ -119,7 +119,7 @@ namespace FreeYouTubeUploader
         /// <summary>
         /// The password for the user is logged in with
         /// </summary>
-        private string selectedFolder = null;
+        private string password = null;
 
         /// <summary>
         /// The password encryption string
@@ -136,9 +136,9 @@ namespace FreeYouTubeUploader
         /// </summary>
         private System.Windows.Forms.ToolTip hintToolTip;
 
-        private string privacyDescriptions;
+        private string tagsHint;
 
-        private ControlLayoutAdjuster formInitializer;
+        private ControlLayoutAdjuster layoutAdjuster;
 
         private HttpSafeFileNamesMgr fileNameManager;
 
@@ -201,7 +201,7 @@ namespace FreeYouTubeUploader
         {
             InitializeComponent();
             Init(true);
-            formInitializer = new ControlLayoutAdjuster();
+            layoutAdjuster = new ControlLayoutAdjuster();
             resourceManager = new ResourceManager("FreeYouTubeUploader.StringResources", typeof(Main).Assembly);
             InitializeComponents();
         }
@@ -376,16 +376,16 @@ namespace FreeYouTubeUploader
             if (rememberMe)
             {
                 // User name
-                pendingFileName = registry.GetValue(Defs.PN.UserName.ToString(), "");
+                userName = registry.GetValue(Defs.PN.UserName.ToString(), "");
 
                 userChannelName = registry.GetValue(RegistryKeys.UserChannelName.ToString(), "");
 
                 // Password
-                selectedFolder = registry.GetValue(Defs.PN.Password.ToString(), "");
+                password = registry.GetValue(Defs.PN.Password.ToString(), "");
                 // An empty stored value is left as "" and not passed to ecdc.make. CheckUserLogin
                 // writes "" when rememberMe is off.
-                if (!String.IsNullOrEmpty(selectedFolder))
-                    selectedFolder = ecdc.make(selectedFolder, passwordEncryptionKey, false);
+                if (!String.IsNullOrEmpty(password))
+                    password = ecdc.make(password, passwordEncryptionKey, false);
             }
             return true;
         }
@@ -430,9 +430,9 @@ namespace FreeYouTubeUploader
             progressForm.UpdateProgressDetails("", null);
 
             bool bUseProxy = false;
-            string strUserName = "";
-            int nPort = 80;
             string strAddress = "";
+            int nPort = 80;
+            string strUserName = "";
             string strUserPassword = "";
 
             // If LoadProxyOptions throws, the values above are kept: no proxy, empty strings and
@@ -441,14 +441,14 @@ namespace FreeYouTubeUploader
             {
                 // setting proxy server parameters
                 ProxyOptions proxy = LoadProxyOptions();
-                strUserName = proxy.m_strAddress;
+                strAddress = proxy.m_strAddress;
                 nPort = proxy.m_nPort;
-                strAddress = proxy.m_strUser;
+                strUserName = proxy.m_strUser;
                 strUserPassword = proxy.m_strPw;
 
-                // The proxy is used only when UseProxy equals 2 and strUserName is not empty. The
+                // The proxy is used only when UseProxy equals 2 and strAddress is not empty. The
                 // registered default of 0, or any other value, leaves it off.
-                bUseProxy = (GetProvider().Get<int>(Defs.PN.UseProxy.ToString(), 0) == 2) && (! String.IsNullOrEmpty(strUserName));
+                bUseProxy = (GetProvider().Get<int>(Defs.PN.UseProxy.ToString(), 0) == 2) && (! String.IsNullOrEmpty(strAddress));
             }
             catch (Exception e)
             {
@@ -456,8 +456,8 @@ namespace FreeYouTubeUploader
             }
 
             // Perform uploading
-            UploadTask up_task = new UploadTask(pendingUploads, uploadResults, pendingFileName, userChannelName, selectedFolder,
-                bUseProxy, strUserName, nPort, strAddress, strUserPassword);
+            UploadTask up_task = new UploadTask(pendingUploads, uploadResults, userName, userChannelName, password,
+                bUseProxy, strAddress, nPort, strUserName, strUserPassword);
 
             // Two or more items get the detailed progress view. One item, or none, gets the simple
             // view.
@@ -509,7 +509,7 @@ namespace FreeYouTubeUploader
             {
                 // The dialog can change rememberMe and the login values through ref. On cancel the
                 // method returns false, and the finally block still closes the registry.
-                if (FormLogin.DoDialog(loginAccounts, extendedLoginAccounts, ref rememberMe, ref pendingFileName, ref userChannelName, ref selectedFolder, this, false) == DialogResult.OK)
+                if (FormLogin.DoDialog(loginAccounts, extendedLoginAccounts, ref rememberMe, ref userName, ref userChannelName, ref password, this, false) == DialogResult.OK)
                 {
                     if (null == loginAccounts)
                         loginAccounts = new List<YoutubeLoginData>();
@@ -563,9 +563,9 @@ namespace FreeYouTubeUploader
                     if (rememberMe)
                     {
                         // Save encrypted password to the registry
-                        registry.SetValue(Defs.PN.Password.ToString(), ecdc.make(selectedFolder, passwordEncryptionKey, true));
+                        registry.SetValue(Defs.PN.Password.ToString(), ecdc.make(password, passwordEncryptionKey, true));
                         // user name
-                        registry.SetValue(Defs.PN.UserName.ToString(), pendingFileName);
+                        registry.SetValue(Defs.PN.UserName.ToString(), userName);
                         // account
                         registry.SetValue(RegistryKeys.UserChannelName.ToString(), userChannelName);
                     }

@@ -61,7 +61,7 @@ namespace Tests
         private static void Options(Main main, Action<OptionsForm> act)
         {
             When(act);
-            Click(main, "SaveSettings");
+            Click(main, "OnOptionsClicked");
         }
 
         private static T Stored<T>(Main main, string name) => Ui(() => main.GetProvider().Get<T>(name));

@@ -61,7 +61,7 @@ namespace Tests
         private static void Options(Main main, Action<OptionsForm> set)
         {
             When<OptionsForm>(f => { set(f); ((Button)Get(f, "btnOK")).PerformClick(); });
-            Click(main, "SaveSettings");
+            Click(main, "OnOptionsClicked");
         }
 
         /// <summary>Presses Upload (logging in with password when given) and returns the results dialog's rows: file, result, link.</summary>
@@ -84,7 +84,7 @@ namespace Tests
                     f.Close();
                 }
             }, f => f == Get(main, "processResultForm"));
-            Click(main, "ConfirmUploadsBeforeExit");
+            Click(main, "OnUploadClicked");
             return rows;
         }
 
@@ -107,7 +107,7 @@ namespace Tests
                 open = f.DialogResult == DialogResult.None;
                 Login(f, "secret", true);
             });
-            Click(main, "OnCheckRequested");
+            Click(main, "OnLoginClicked");
             Close(main);
             Assert.True(open);
             Assert.False(string.IsNullOrEmpty(error));
@@ -152,7 +152,7 @@ namespace Tests
             var main = NewMain();
             Add(main, MakeVideo("upstop1.mp4"));
             Add(main, BigVideo("upstop2.mp4", 400000));
-            Call(main, "SetProgress", Get(main, "uploader"), 100000f);
+            Call(main, "SetMaxUploadSpeed", Get(main, "uploader"), 100000f);
             var rows = Upload(main, during: f =>
             {
                 var t = new System.Windows.Forms.Timer { Interval = 20 };
@@ -165,7 +165,7 @@ namespace Tests
                 };
                 t.Start();
             });
-            Call(main, "SetProgress", Get(main, "uploader"), 0f);
+            Call(main, "SetMaxUploadSpeed", Get(main, "uploader"), 0f);
             var again = Upload(main, null);
             Close(main);
             Assert.NotNull(rows[0][2]);
@@ -234,7 +234,7 @@ namespace Tests
             Console.SetOut(output);
             try
             {
-                Click(main, "ConfirmUploadsBeforeExit");
+                Click(main, "OnUploadClicked");
             }
             finally
             {

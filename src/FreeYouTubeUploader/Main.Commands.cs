@@ -21,11 +21,11 @@ namespace FreeYouTubeUploader
 {
     public partial class Main : DvsMain, IUploadProgressDetailsReceiver
     {
-        private void OnAddFilesClicked(object sender, EventArgs e)
+        private void OnImportListClicked(object sender, EventArgs e)
         {
             if (openFileDialog.ShowDialog(this) == DialogResult.OK)
             {
-                OnRefreshProgress(sender, e);
+                OnClearListClicked(sender, e);
 
                 TextReader reader = new StreamReader(openFileDialog.FileName);
                 string txx;
@@ -41,7 +41,7 @@ namespace FreeYouTubeUploader
             }
         }
 
-        private void OnRemoveSelectedClicked(object sender, EventArgs e)
+        private void OnMoveUpClicked(object sender, EventArgs e)
         {
             fileListView.BeginUpdate();
 
@@ -73,7 +73,7 @@ namespace FreeYouTubeUploader
             fileListView.Focus();
         }
 
-        private void OnMoveSelectedItems(object sender, EventArgs e)
+        private void OnMoveDownClicked(object sender, EventArgs e)
         {
             fileListView.BeginUpdate();
 
@@ -107,7 +107,7 @@ namespace FreeYouTubeUploader
             fileListView.Focus();
         }
 
-        private void SaveSettings(object o_, EventArgs e)
+        private void OnOptionsClicked(object o_, EventArgs e)
         {
             Log.Debug(LocalizedText.StringCatalog.GetString(7052));
 
@@ -134,14 +134,14 @@ namespace FreeYouTubeUploader
                 // unchanged.
                 if (maxUploadSpeed >= 0f && uploader != null)
                 {
-                    SetProgress(uploader, maxUploadSpeed);
+                    SetMaxUploadSpeed(uploader, maxUploadSpeed);
                 }
             }
 
             Log.Debug(LocalizedText.StringCatalog.GetString(7096));
         }
 
-        private void CheckAllItems(object sender, EventArgs e)
+        private void OnSelectAllClicked(object sender, EventArgs e)
         {
             foreach (ListViewItem lvi in fileListView.Items)
             {
@@ -207,13 +207,13 @@ namespace FreeYouTubeUploader
             pendingUploads = new List<UploadInfo>(0);
 
             uploader = new UploadController(Log, GetProvider());
-            // The uploader starts with a value of 0 here. SaveSettings later passes the speed
+            // The uploader starts with a value of 0 here. OnOptionsClicked later passes the speed
             // chosen in the options dialog through the same call.
-            SetProgress(uploader, 0f);
-            AdvanceProgressReporter(uploader, 1f);
-            AddStatusHandler(uploader, new UploadController.UploadFinishedHandler(OnProgressFormClosed));
+            SetMaxUploadSpeed(uploader, 0f);
+            SetMaxUploadSpeedDelta(uploader, 1f);
+            AddUploadFinishedHandler(uploader, new UploadController.UploadFinishedHandler(OnUploadFinished));
 
-            LoadLanguages();
+            LoadCategories();
 
             addCommentsBox.SelectedIndex = 0;
             privacyBox.SelectedIndex = 0;
@@ -228,19 +228,19 @@ namespace FreeYouTubeUploader
             moveDownButton.Image = DVDVideoSoft.DialogForms.Properties.Resources.Down;
         }
 
-        private void LoadLanguages()
+        private void LoadCategories()
         {
             categoryBox.Items.Clear();
 
-            IList<string> languages = (IList<string>)LoadVideoCategories(LocaleUtils.DefaultLocaleName);
+            IList<string> categories = (IList<string>)LoadVideoCategories(LocaleUtils.DefaultLocaleName);
             ResourceManager resources = new ResourceManager("FreeYouTubeUploader.StringResources", Assembly.GetExecutingAssembly());
 
-            foreach (string language in languages)
+            foreach (string category in categories)
             {
                 // The resource key is the category name with two localized substrings removed. If
                 // no resource is found, the raw name is shown instead.
-                string displayName = resources.GetString(language.Replace(LocalizedText.StringCatalog.GetString(7160), "").Replace(LocalizedText.StringCatalog.GetString(7166), ""));
-                categoryBox.Items.Add(String.IsNullOrEmpty(displayName) ? language : displayName);
+                string displayName = resources.GetString(category.Replace(LocalizedText.StringCatalog.GetString(7160), "").Replace(LocalizedText.StringCatalog.GetString(7166), ""));
+                categoryBox.Items.Add(String.IsNullOrEmpty(displayName) ? category : displayName);
             }
 
             int nIndex = 0;

@@ -83,7 +83,7 @@ namespace FreeYouTubeUploader
 			// 
 			this.selectAllMenuItem.Name = "RMyYTtUf6B";
 			resources.ApplyResources(this.selectAllMenuItem, "RMyYTtUf6B");
-			this.selectAllMenuItem.Click += new System.EventHandler(this.CheckAllItems);
+			this.selectAllMenuItem.Click += new System.EventHandler(this.OnSelectAllClicked);
 			// 
 			// removeMenuItem
 			// 
@@ -95,7 +95,7 @@ namespace FreeYouTubeUploader
 			// 
 			this.clearListMenuItem.Name = "vsyY9vVGeA";
 			resources.ApplyResources(this.clearListMenuItem, "vsyY9vVGeA");
-			this.clearListMenuItem.Click += new System.EventHandler(this.OnRefreshProgress);
+			this.clearListMenuItem.Click += new System.EventHandler(this.OnClearListClicked);
 			// 
 			// menuSeparator2
 			// 
@@ -112,7 +112,7 @@ namespace FreeYouTubeUploader
 			// 
 			this.importListMenuItem.Name = "Um7YbuvSMi";
 			resources.ApplyResources(this.importListMenuItem, "Um7YbuvSMi");
-			this.importListMenuItem.Click += new System.EventHandler(this.OnAddFilesClicked);
+			this.importListMenuItem.Click += new System.EventHandler(this.OnImportListClicked);
 			// 
 			// noOpMenuItem
 			// 
@@ -195,7 +195,7 @@ namespace FreeYouTubeUploader
 			// 
 			resources.ApplyResources(this.optionsButton, "CkkYWvms9G");
 			this.optionsButton.Name = "CkkYWvms9G";
-			this.optionsButton.Click += new System.EventHandler(this.SaveSettings);
+			this.optionsButton.Click += new System.EventHandler(this.OnOptionsClicked);
 			// 
 			// themeDetailLabel
 			// 
@@ -274,13 +274,13 @@ namespace FreeYouTubeUploader
 			// 
 			resources.ApplyResources(this.loginButton, "a9RYoRtm9v");
 			this.loginButton.Name = "a9RYoRtm9v";
-			this.loginButton.Click += new System.EventHandler(this.OnCheckRequested);
+			this.loginButton.Click += new System.EventHandler(this.OnLoginClicked);
 			// 
 			// moveUpButton
 			// 
 			resources.ApplyResources(this.moveUpButton, "VSkYKnLEyB");
 			this.moveUpButton.Name = "VSkYKnLEyB";
-			this.moveUpButton.Click += new System.EventHandler(this.OnRemoveSelectedClicked);
+			this.moveUpButton.Click += new System.EventHandler(this.OnMoveUpClicked);
 			// 
 			// removeButton
 			// 
@@ -292,13 +292,13 @@ namespace FreeYouTubeUploader
 			// 
 			resources.ApplyResources(this.moveDownButton, "sZ6YPTgwrU");
 			this.moveDownButton.Name = "sZ6YPTgwrU";
-			this.moveDownButton.Click += new System.EventHandler(this.OnMoveSelectedItems);
+			this.moveDownButton.Click += new System.EventHandler(this.OnMoveDownClicked);
 			// 
 			// uploadButton
 			// 
 			resources.ApplyResources(this.uploadButton, "MoFYMuE4Dg");
 			this.uploadButton.Name = "MoFYMuE4Dg";
-			this.uploadButton.Click += new System.EventHandler(this.ConfirmUploadsBeforeExit);
+			this.uploadButton.Click += new System.EventHandler(this.OnUploadClicked);
 			// 
 			// addFilesButton
 			// 

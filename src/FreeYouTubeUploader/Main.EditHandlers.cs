@@ -270,7 +270,7 @@ namespace FreeYouTubeUploader
             selectAllMenuItem.Enabled = exportListMenuItem.Enabled;
         }
 
-        private void OnRefreshProgress(object sender, EventArgs e)
+        private void OnClearListClicked(object sender, EventArgs e)
         {
             fileListView.Items.Clear();
             layoutAdjuster.Adjust();

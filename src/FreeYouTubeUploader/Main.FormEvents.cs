@@ -115,7 +115,7 @@ namespace FreeYouTubeUploader
 
             progressForm.SetCaptionBase((string)resourceManager.GetObject("SendingFiles"), true);
 
-            LoadLanguages();
+            LoadCategories();
         }
 
         protected override void OnFormClosing(object sender, FormClosingEventArgs e)
@@ -162,7 +162,7 @@ namespace FreeYouTubeUploader
 
         #region Main activity
 
-        private void            ConfirmUploadsBeforeExit(object sender, EventArgs e)
+        private void            OnUploadClicked(object sender, EventArgs e)
         {
             UploadResultsHelper.RefreshUploadResults(uploadResults);
 
@@ -312,7 +312,7 @@ namespace FreeYouTubeUploader
         {
         }
 
-        private void            OnCheckRequested(object sender, EventArgs e)
+        private void            OnLoginClicked(object sender, EventArgs e)
         {
             CheckUserLogin();
         }

@@ -78,7 +78,7 @@ namespace FreeYouTubeUploader
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetListViewItemAt(object e, int o, object q) { ((System.Windows.Forms.ListView.ListViewItemCollection)e)[o] = (System.Windows.Forms.ListViewItem)q; }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetProgress(object e, float o) { ((UploadWorker.UploadController)e).MaxUploadSpeed = o; }
+        internal static void SetMaxUploadSpeed(object e, float o) { ((UploadWorker.UploadController)e).MaxUploadSpeed = o; }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetListViewItemsEnumerator(object e) { return ((System.Windows.Forms.ListView.ListViewItemCollection)e).GetEnumerator(); }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -92,9 +92,9 @@ namespace FreeYouTubeUploader
         internal static void ApplyFormIcon(object e, object o) { ((Form)e).Icon = (Icon)o; }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void AdvanceProgressReporter(object e, float o) { ((UploadWorker.UploadController)e).MaxUploadSpeedDelta = o; }
+        internal static void SetMaxUploadSpeedDelta(object e, float o) { ((UploadWorker.UploadController)e).MaxUploadSpeedDelta = o; }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void AddStatusHandler(object e, object o) { ((UploadWorker.UploadController)e).UploadFinished += (UploadWorker.UploadController.UploadFinishedHandler)o; }
+        internal static void AddUploadFinishedHandler(object e, object o) { ((UploadWorker.UploadController)e).UploadFinished += (UploadWorker.UploadController.UploadFinishedHandler)o; }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetComboSelectedIndex(object e, int o) { ((System.Windows.Forms.ListControl)e).SelectedIndex = o; }
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -286,7 +286,7 @@ namespace FreeYouTubeUploader
             // Load user's preferences from the registry
             InitProperties();
 
-            // Dispose and OnProgressFormClosed call fileNameManager, so both depend on Init having
+            // Dispose and OnUploadFinished call fileNameManager, so both depend on Init having
             // run.
             fileNameManager = new HttpSafeFileNamesMgr(Programs.GetRegKey(Id));
 
@@ -391,11 +391,11 @@ namespace FreeYouTubeUploader
         }
 
         /// <summary>
-        /// Progress event
+        /// Upload finished event
         /// </summary>
         /// <param name="e">Event arguments</param>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnProgressFormClosed(EventArgs e)
+        private void OnUploadFinished(EventArgs e)
         {
             // Renaming the files back after the progress form closes restores the names that
             // fileNameManager changed for the upload.
@@ -597,7 +597,7 @@ namespace FreeYouTubeUploader
 		[MethodImpl(MethodImplOptions.NoInlining)]
         private void StopUploadWorker()
         {
-            // Stopping is delegated to StopUploader with the single uploader instance.
+            // Stopping is delegated to StopUploadTask with the single uploader instance.
             StopUploadTask(uploader);
         }
         #endregion

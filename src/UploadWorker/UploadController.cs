@@ -92,7 +92,7 @@ namespace UploadWorker
             logWriter.Debug(StringCatalog.GetString(12166));
             // The task is passed as the worker argument. DoUpload reads it back from
             // DoWorkEventArgs rather than from currentTask.
-            RunWorkerAsync2(worker, task);
+            RunWorkerAsync(worker, task);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -139,12 +139,12 @@ namespace UploadWorker
             if (task.UseProxy)
             {
                 sb = new StringBuilder(StringCatalog.GetString(12486));
-                AppendFormat2(sb, StringCatalog.GetString(12538), IsBlank(task.ProxyPassword) ? "" : StringCatalog.GetString(12552));
+                AppendFormat(sb, StringCatalog.GetString(12538), IsBlank(task.ProxyPassword) ? "" : StringCatalog.GetString(12552));
                 if (logWriter.IsDebugEnabled)
                 {
                     logWriter.Debug(sb.ToString());
                 }
-                SetProxy2(uploader, 0L, task.ProxyAddress, task.ProxyPort, task.ProxyUser, task.ProxyPassword, "");
+                SetProxy(uploader, 0L, task.ProxyAddress, task.ProxyPort, task.ProxyUser, task.ProxyPassword, "");
             }
 
             AddUploadCompleteHandler(uploader, new OnCompleteEventHandler(OnUploadComplete));
@@ -203,7 +203,7 @@ namespace UploadWorker
                 // The wait is in 100 ms slices so a cancellation request is noticed while an item
                 // is still uploading. WaitOne returns true once OnUploadComplete has set the
                 // event.
-                while (!WaitOne2(uploadCompleteEvent, 100))
+                while (!WaitOne(uploadCompleteEvent, 100))
                 {
                     if (IsCancellationPending(currentWorker))
                     {
@@ -268,7 +268,7 @@ namespace UploadWorker
                 if (result != default(UploadResult))
                 {
                     sb = new StringBuilder();
-                    AppendFormat2(sb, StringCatalog.GetString(13126), result.ToString());
+                    AppendFormat(sb, StringCatalog.GetString(13126), result.ToString());
                     logWriter.Error(sb.ToString());
                 }
 
@@ -318,12 +318,12 @@ namespace UploadWorker
                     // is set.
                     if (currentWorker != null)
                     {
-                        ReportProgress2(currentWorker, progress, null);
+                        ReportProgress(currentWorker, progress, null);
                     }
 
                     if (detailsReceiver != null)
                     {
-                        UpdateProgressDetails2(detailsReceiver, progressData, null);
+                        UpdateProgressDetails(detailsReceiver, progressData, null);
                     }
                 }
             }
@@ -373,7 +373,7 @@ namespace UploadWorker
         {
             // This only sets CancellationPending. DoUpload notices it within about 100 ms while
             // waiting on an item.
-            CancelAsync2(worker);
+            CancelAsync(worker);
         }
 #pragma warning restore 1591
 
@@ -431,7 +431,7 @@ namespace UploadWorker
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void RunWorkerAsync2(object e, object o)
+        internal static void RunWorkerAsync(object e, object o)
         {
             ((BackgroundWorker)e).RunWorkerAsync(o);
         }
@@ -467,13 +467,13 @@ namespace UploadWorker
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object AppendFormat2(object e, object o, object q)
+        internal static object AppendFormat(object e, object o, object q)
         {
             return ((StringBuilder)e).AppendFormat((string)o, q);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetProxy2(object e, long o, object q, long r, object s, object t, object u)
+        internal static void SetProxy(object e, long o, object q, long r, object s, object t, object u)
         {
             ((Uploader)e).SetProxy(o, (string)q, r, (string)s, (string)t, (string)u);
         }
@@ -509,7 +509,7 @@ namespace UploadWorker
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool WaitOne2(object e, int o)
+        internal static bool WaitOne(object e, int o)
         {
             return ((WaitHandle)e).WaitOne(o);
         }
@@ -575,13 +575,13 @@ namespace UploadWorker
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ReportProgress2(object e, int o, object q)
+        internal static void ReportProgress(object e, int o, object q)
         {
             ((BackgroundWorker)e).ReportProgress(o, q);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void UpdateProgressDetails2(object e, object o, object q)
+        internal static void UpdateProgressDetails(object e, object o, object q)
         {
             ((IUploadProgressDetailsReceiver)e).UpdateProgressDetails((ProgressData)o, q);
         }
@@ -605,7 +605,7 @@ namespace UploadWorker
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void CancelAsync2(object e)
+        internal static void CancelAsync(object e)
         {
             ((BackgroundWorker)e).CancelAsync();
         }

@@ -190,7 +190,7 @@ namespace FreeYouTubeUploader
             // registered with the localization manager.
             progressForm = new FormProgress(new FormProgress.StopProgressHandler(StopUploadWorker), this);
             loginForm = new FormLogin();
-            processResultForm = new ProcessResultForm((string)GetUserUploadsUrl(), Log);
+            processResultForm = new ProcessResultForm(GetUserUploadsUrl(), Log);
 
             this.Icon = Properties.Resources.FormIcon;
             loginForm.Icon = this.Icon;
@@ -232,7 +232,7 @@ namespace FreeYouTubeUploader
         {
             categoryBox.Items.Clear();
 
-            IList<string> categories = (IList<string>)LoadVideoCategories(LocaleUtils.DefaultLocaleName);
+            IList<string> categories = LoadVideoCategories(LocaleUtils.DefaultLocaleName);
             ResourceManager resources = new ResourceManager("FreeYouTubeUploader.StringResources", Assembly.GetExecutingAssembly());
 
             foreach (string category in categories)

@@ -76,7 +76,7 @@ namespace FreeYouTubeUploader
 			ListViewItem itemCurrent = fileListView.Items.Add(strFileName);
 			itemCurrent.SubItems.Add(strDuration);
 
-			UploadInfo info = new UploadInfo(strFileName, (string)GetFileBaseName(strFileName));
+			UploadInfo info = new UploadInfo(strFileName, GetFileBaseName(strFileName));
 			info.Permissions.Add(new VideoCanBeListed());
 			info.Permissions.Add(new UsersCanAddComments());
 			info.Permissions.Add(new UsersCanRateVideoComments());

@@ -27,7 +27,7 @@ namespace FreeYouTubeUploader
     {
         private sealed partial class ControlLayoutAdjuster : LayoutAdjusterBase
         {
-            private object mainForm;
+            private Main mainForm;
             private int layoutStep;
 
             /// <summary>
@@ -50,16 +50,16 @@ namespace FreeYouTubeUploader
                 // Uses the width of the first file list column as the layout step, so Columns must
                 // already hold at least one column when Init runs; otherwise the index throws
                 // ArgumentOutOfRangeException.
-                layoutStep = ((Main)mainForm).fileListView.Columns[0].Width;
+                layoutStep = mainForm.fileListView.Columns[0].Width;
                 // The indexer assignment adds or replaces the entry, so calling Init again
                 // overwrites the recorded values with the current ones rather than throwing on a
                 // duplicate key.
-                initialPositions[((Main)mainForm).titleBox.Name] = ((Main)mainForm).titleBox.Location.X;
-                initialDimensionsWidth[((Main)mainForm).titleBox.Name] = ((Main)mainForm).titleBox.Width;
-                initialPositions[((Main)mainForm).descriptionBox.Name] = ((Main)mainForm).descriptionBox.Location.X;
-                initialDimensionsWidth[((Main)mainForm).descriptionBox.Name] = ((Main)mainForm).descriptionBox.Width;
-                initialPositions[((Main)mainForm).tagsBox.Name] = ((Main)mainForm).tagsBox.Location.X;
-                initialDimensionsWidth[((Main)mainForm).tagsBox.Name] = ((Main)mainForm).tagsBox.Width;
+                initialPositions[mainForm.titleBox.Name] = mainForm.titleBox.Location.X;
+                initialDimensionsWidth[mainForm.titleBox.Name] = mainForm.titleBox.Width;
+                initialPositions[mainForm.descriptionBox.Name] = mainForm.descriptionBox.Location.X;
+                initialDimensionsWidth[mainForm.descriptionBox.Name] = mainForm.descriptionBox.Width;
+                initialPositions[mainForm.tagsBox.Name] = mainForm.tagsBox.Location.X;
+                initialDimensionsWidth[mainForm.tagsBox.Name] = mainForm.tagsBox.Width;
             }
         }
 
@@ -86,7 +86,7 @@ namespace FreeYouTubeUploader
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetFormIcon(object e, object o) { ((Form)e).Icon = (Icon)o; }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetUserUploadsUrl() { return Uploader.UserUploadsUrl; }
+        internal static string GetUserUploadsUrl() { return Uploader.UserUploadsUrl; }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ApplyFormIcon(object e, object o) { ((Form)e).Icon = (Icon)o; }
@@ -106,7 +106,7 @@ namespace FreeYouTubeUploader
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ClearComboItems(object e) { ((System.Windows.Forms.ComboBox.ObjectCollection)e).Clear(); }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object LoadVideoCategories(object e) { return Uploader.GetVideoCategoryList((string)e); }
+        internal static IList<string> LoadVideoCategories(string e) { return Uploader.GetVideoCategoryList(e); }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetRunningAssembly() { return Assembly.GetExecutingAssembly(); }
         /// <summary>
@@ -145,7 +145,7 @@ namespace FreeYouTubeUploader
         /// "C:\clips\a.b.mp4" gives "a.b".
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetFileBaseName(object e) { return Path.GetFileNameWithoutExtension((String)e); }
+        internal static string GetFileBaseName(string e) { return Path.GetFileNameWithoutExtension(e); }
 
         /// <summary>
         /// Reading Length throws FileNotFoundException when the file does not exist.

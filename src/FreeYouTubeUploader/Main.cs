@@ -426,7 +426,7 @@ namespace FreeYouTubeUploader
             progressForm.SetPosition(false, System.Windows.Forms.FormStartPosition.CenterParent, 0, 0);
             progressForm.ShowProgressInCaption = false;
             progressForm.ShowProgressDetails = true;
-            progressForm.SetCaptionBase((string)GetUploadingText(), true);
+            progressForm.SetCaptionBase(GetUploadingText(), true);
             progressForm.UpdateProgressDetails("", null);
 
             bool bUseProxy = false;

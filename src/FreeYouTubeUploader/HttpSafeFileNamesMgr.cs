@@ -18,7 +18,7 @@ namespace FreeYouTubeUploader
         bool m_bDisposed;
         IDictionary<string, string> m_oModifiedNames;
         string m_strRegKey;
-        RegistryKey m_oLocalMachineRegKey;
+        RegistryKey m_oCurrentUserRegKey;
 
         public void Dispose()
         {
@@ -40,8 +40,7 @@ namespace FreeYouTubeUploader
         public HttpSafeFileNamesMgr(string strRegKey)
         {
             m_oModifiedNames = new Dictionary<string, string>();
-            // Despite the field name, the map is stored under HKEY_CURRENT_USER.
-            m_oLocalMachineRegKey = Registry.CurrentUser;
+            m_oCurrentUserRegKey = Registry.CurrentUser;
             m_strRegKey = strRegKey;
         }
 
@@ -129,9 +128,9 @@ namespace FreeYouTubeUploader
             {
                 // delete the current key if it exists
                 if (Regedit.DoesKeyExist(Regedit.HKEY.HKEY_CURRENT_USER, strKeyName))
-                    m_oLocalMachineRegKey.DeleteSubKeyTree(strKeyName);
+                    m_oCurrentUserRegKey.DeleteSubKeyTree(strKeyName);
 
-                RegistryKey oRegKeyMap = m_oLocalMachineRegKey.CreateSubKey(strKeyName);
+                RegistryKey oRegKeyMap = m_oCurrentUserRegKey.CreateSubKey(strKeyName);
                 int i = 0;
                 foreach (KeyValuePair<string, string> oMapName in m_oModifiedNames)
                 {
@@ -186,7 +185,7 @@ namespace FreeYouTubeUploader
                 // registry by the previous session.
                 m_oModifiedNames.Clear();
 
-                RegistryKey oRegKey = m_oLocalMachineRegKey.CreateSubKey(
+                RegistryKey oRegKey = m_oCurrentUserRegKey.CreateSubKey(
                     m_strRegKey + "\\" + RegKeyName.fn_map.ToString());
 
                 foreach (string strValueName in oRegKey.GetValueNames())

@@ -15,7 +15,7 @@ namespace FreeYouTubeUploader
         private ComboBox cmbTheme;
         private TabControl tabControl;
         private TabPage tabGeneral;
-        private Label lblRememberWindowSize;
+        private Label lblSeparator;
         private CheckBox chkShutDown;
         private Button btnOpenLogDir;
         private ComboBox cmbLogLevel;
@@ -56,7 +56,7 @@ namespace FreeYouTubeUploader
             this.tabGeneral = new System.Windows.Forms.TabPage();
             this.txtMaxUploadSpeed = new System.Windows.Forms.TextBox();
             this.lblMaxUploadSpeed = new System.Windows.Forms.Label();
-            this.lblRememberWindowSize = new System.Windows.Forms.Label();
+            this.lblSeparator = new System.Windows.Forms.Label();
             this.chkShutDown = new System.Windows.Forms.CheckBox();
             this.btnOpenLogDir = new System.Windows.Forms.Button();
             this.cmbLogLevel = new System.Windows.Forms.ComboBox();
@@ -104,7 +104,7 @@ namespace FreeYouTubeUploader
             this.tabGeneral.BackColor = System.Drawing.Color.Transparent;
             this.tabGeneral.Controls.Add(this.txtMaxUploadSpeed);
             this.tabGeneral.Controls.Add(this.lblMaxUploadSpeed);
-            this.tabGeneral.Controls.Add(this.lblRememberWindowSize);
+            this.tabGeneral.Controls.Add(this.lblSeparator);
             this.tabGeneral.Controls.Add(this.chkShutDown);
             this.tabGeneral.Controls.Add(this.btnOpenLogDir);
             this.tabGeneral.Controls.Add(this.cmbLogLevel);
@@ -128,11 +128,11 @@ namespace FreeYouTubeUploader
             resources.ApplyResources(this.lblMaxUploadSpeed, "kosTv46IM");
             this.lblMaxUploadSpeed.Name = "kosTv46IM";
 
-            // lblRememberWindowSize
+            // lblSeparator
             //
-            this.lblRememberWindowSize.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
-            resources.ApplyResources(this.lblRememberWindowSize, "UKFalromn");
-            this.lblRememberWindowSize.Name = "UKFalromn";
+            this.lblSeparator.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
+            resources.ApplyResources(this.lblSeparator, "UKFalromn");
+            this.lblSeparator.Name = "UKFalromn";
 
             // chkShutDown
             //

@@ -84,7 +84,7 @@ namespace UploadWorker
             currentTask = task;
             // The message wording depends on whether the task holds more than one item, and the
             // count is included only in the plural form.
-            logWriter.Debug((string)FormatString(StringCatalog.GetString(12084), GetItemCount(task.Items) > 1 ? ConcatThree(StringCatalog.GetString(12142), GetItemCount(task.Items), StringCatalog.GetString(12148)) : StringCatalog.GetString(12134)));
+            logWriter.Debug(FormatString(StringCatalog.GetString(12084), GetItemCount(task.Items) > 1 ? ConcatThree(StringCatalog.GetString(12142), GetItemCount(task.Items), StringCatalog.GetString(12148)) : StringCatalog.GetString(12134)));
 
             progressDlg = dialog;
             detailsReceiver = receiver;
@@ -171,11 +171,11 @@ namespace UploadWorker
 
                 if (logWriter.IsInfoEnabled)
                 {
-                    logWriter.Info((string)ConcatStrings(StringCatalog.GetString(12572), item.FileName));
-                    logWriter.Info((string)ConcatStrings(StringCatalog.GetString(12622), item.Title));
-                    logWriter.Info((string)ConcatStrings(StringCatalog.GetString(12674), item.Desc));
-                    logWriter.Info((string)ConcatObjects(StringCatalog.GetString(12738), item.Category));
-                    logWriter.Info((string)ConcatStrings(StringCatalog.GetString(12796), item.Tags));
+                    logWriter.Info(ConcatStrings(StringCatalog.GetString(12572), item.FileName));
+                    logWriter.Info(ConcatStrings(StringCatalog.GetString(12622), item.Title));
+                    logWriter.Info(ConcatStrings(StringCatalog.GetString(12674), item.Desc));
+                    logWriter.Info(ConcatObjects(StringCatalog.GetString(12738), item.Category));
+                    logWriter.Info(ConcatStrings(StringCatalog.GetString(12796), item.Tags));
 
                     if (item.Permissions != null)
                     {
@@ -183,7 +183,7 @@ namespace UploadWorker
                         {
                             if (permission != null)
                             {
-                                logWriter.Info((string)ConcatFour(StringCatalog.GetString(12846), permission.Name, StringCatalog.GetString(12908), permission.Value));
+                                logWriter.Info(ConcatFour(StringCatalog.GetString(12846), permission.Name, StringCatalog.GetString(12908), permission.Value));
                             }
                         }
                     }
@@ -226,7 +226,7 @@ namespace UploadWorker
                             // Results[rest] is the entry just added only when Results held exactly
                             // rest entries before the Add. This assumes Results was empty when the
                             // run started.
-                            task.Results[rest].FileName = (string)GetFileName(task.Items[rest].FileName);
+                            task.Results[rest].FileName = GetFileName(task.Items[rest].FileName);
                             task.Results[rest].Result = UploadResult.Cancelled;
                         }
 
@@ -246,11 +246,11 @@ namespace UploadWorker
                     hours = (uint)GetUploadTime(uploader) / 3600u;
                     if (hours > 0u)
                     {
-                        logWriter.Info((string)FormatThree(StringCatalog.GetString(12986), hours, minutes, GetUploadTime(uploader) % 60ul));
+                        logWriter.Info(FormatThree(StringCatalog.GetString(12986), hours, minutes, GetUploadTime(uploader) % 60ul));
                     }
                     else
                     {
-                        logWriter.Info((string)FormatTwo(StringCatalog.GetString(13028), minutes, GetUploadTime(uploader) % 60ul));
+                        logWriter.Info(FormatTwo(StringCatalog.GetString(13028), minutes, GetUploadTime(uploader) % 60ul));
                     }
                 }
 
@@ -286,14 +286,14 @@ namespace UploadWorker
                 task.Results.Add(info);
                 // Same positional rule as the cancel path: the entry added just above is at index
                 // only while one result has been added per earlier item.
-                task.Results[index].FileName = (string)GetFileName(item.FileName);
+                task.Results[index].FileName = GetFileName(item.FileName);
                 task.Results[index].Result = GetUploadResult(uploader);
 
                 // A URL is stored only for a successful result that has a non-empty video link.
                 // Otherwise URL keeps whatever UploadResultInfo starts with.
                 if (GetUploadResult(uploader) == default(UploadResult) && !IsBlank(GetVideoLink(uploader)))
                 {
-                    task.Results[index].URL = (string)GetVideoLink(uploader);
+                    task.Results[index].URL = GetVideoLink(uploader);
                 }
             }
 
@@ -419,13 +419,13 @@ namespace UploadWorker
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object ConcatThree(object e, object o, object q)
+        internal static string ConcatThree(object e, object o, object q)
         {
             return string.Concat(e, o, q);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object FormatString(object e, object o)
+        internal static string FormatString(object e, object o)
         {
             return string.Format((string)e, o);
         }
@@ -491,19 +491,19 @@ namespace UploadWorker
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object ConcatStrings(object e, object o)
+        internal static string ConcatStrings(object e, object o)
         {
             return string.Concat((string)e, (string)o);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object ConcatObjects(object e, object o)
+        internal static string ConcatObjects(object e, object o)
         {
             return string.Concat(e, o);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object ConcatFour(object e, object o, object q, object r)
+        internal static string ConcatFour(object e, object o, object q, object r)
         {
             return string.Concat((string)e, (string)o, (string)q, (string)r);
         }
@@ -521,13 +521,13 @@ namespace UploadWorker
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object FormatThree(object e, object o, object q, object r)
+        internal static string FormatThree(object e, object o, object q, object r)
         {
             return string.Format((string)e, o, q, r);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object FormatTwo(object e, object o, object q)
+        internal static string FormatTwo(object e, object o, object q)
         {
             return string.Format((string)e, o, q);
         }
@@ -539,7 +539,7 @@ namespace UploadWorker
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetFileName(object e)
+        internal static string GetFileName(object e)
         {
             return Path.GetFileName((string)e);
         }
@@ -557,7 +557,7 @@ namespace UploadWorker
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetVideoLink(object e)
+        internal static string GetVideoLink(object e)
         {
             return ((Uploader)e).VideoLink;
         }

@@ -28,13 +28,13 @@ namespace FreeYouTubeUploader
                 OnClearListClicked(sender, e);
 
                 TextReader reader = new StreamReader(openFileDialog.FileName);
-                string txx;
+                string line;
 
                 // Reading stops at the first empty line or at end of file, so entries after a
                 // blank line are never added.
-                while (!String.IsNullOrEmpty(txx = reader.ReadLine()))
+                while (!String.IsNullOrEmpty(line = reader.ReadLine()))
                 {
-                    AddItemToList(txx);
+                    AddItemToList(line);
                 }
 
                 reader.Close();
@@ -107,7 +107,7 @@ namespace FreeYouTubeUploader
             fileListView.Focus();
         }
 
-        private void OnOptionsClicked(object o_, EventArgs e)
+        private void OnOptionsClicked(object sender, EventArgs e)
         {
             Log.Debug(LocalizedText.StringCatalog.GetString(7052));
 
@@ -153,7 +153,7 @@ namespace FreeYouTubeUploader
         {
         }
 
-        private void OnRestartClicked(object o_, EventArgs e)
+        private void OnRestartClicked(object sender, EventArgs e)
         {
             Restart(true);
         }

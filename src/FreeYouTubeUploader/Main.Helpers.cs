@@ -157,14 +157,14 @@ namespace FreeYouTubeUploader
             receiver.UpdateProgressDetails(FormatTimeLeft(pd), null);
         }
 
-        private string EscapeSpecialCharacters(string url)
+        private string EscapeSpecialCharacters(string text)
         {
-            if (String.IsNullOrEmpty(url))
+            if (String.IsNullOrEmpty(text))
             {
-                return url;
+                return text;
             }
 
-            StringBuilder sbtrc = new StringBuilder(url);
+            StringBuilder sbtrc = new StringBuilder(text);
             sbtrc.Replace(LocalizedText.StringCatalog.GetString(7434), LocalizedText.StringCatalog.GetString(7440));
             sbtrc.Replace(LocalizedText.StringCatalog.GetString(7446), LocalizedText.StringCatalog.GetString(7452));
             sbtrc.Replace(LocalizedText.StringCatalog.GetString(7458), LocalizedText.StringCatalog.GetString(7464));

@@ -33,8 +33,8 @@ namespace Tests
             System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(file, args) { UseShellExecute = false }).WaitForExit();
         }
 
-        /// <summary>Runs act with the fake programs first on PATH; answers the log of the named one.</summary>
-        private static string Faked(string name, Action act)
+        /// <summary>Runs act with the fake programs first on PATH; answers the log of the named one once it has the lines asked for.</summary>
+        private static string Faked(string name, Action act, int lines = 1)
         {
             string log = Path.Combine(Bin, name + ".log"), path = Environment.GetEnvironmentVariable("PATH");
             File.Delete(log);
@@ -42,9 +42,8 @@ namespace Tests
             try
             {
                 act();
-                for (int i = 0; i < 100 && !File.Exists(log); i++)
+                for (int i = 0; i < 100 && (!File.Exists(log) || File.ReadAllLines(log).Length < lines); i++)
                     Thread.Sleep(100);
-                Thread.Sleep(200);
                 return File.Exists(log) ? File.ReadAllText(log) : "";
             }
             finally
@@ -154,12 +153,13 @@ namespace Tests
                 var guides = F<LinkLabel>(f, "llbWebLinks");
                 typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(guides, new object[] { new LinkLabelLinkClickedEventArgs(guides.Links[0]) });
                 Press(F<Button>(f, "btnCancel"));
-            }));
+            }), 2);
             Assert.True(Ui(() => main.Visible));
             Close(main);
+            // The two openers run side by side, so their lines may come in either order.
             string[] opened = log.Split('\n');
-            Assert.Equal(FileUtils.GetDvsPath(FileUtils.DvsFolderType.AppData, "VideoUploader"), opened[0]);
-            Assert.StartsWith(ServiceUrl + "en/guides/", opened[1]);
+            Assert.Contains(FileUtils.GetDvsPath(FileUtils.DvsFolderType.AppData, "VideoUploader"), opened);
+            Assert.Contains(opened, line => line.StartsWith(ServiceUrl + "en/guides/"));
         }
 
         [Fact]
